@@ -1,0 +1,21 @@
+using ValdeNia.DataObjects;
+using FennoVia;
+using BXServiceCommon;
+
+namespace ValdeNia.Parsers
+{
+    public partial class ParserProductionOrder : LWParser<DTOProductionOrder>
+    {
+        private void OnCreated()
+        {
+        }
+
+        /// <summary>
+        /// The constructor lives in this file so that OnCreated can hold custom setup.
+        /// </summary>
+        public ParserProductionOrder()
+        {
+            OnCreated();
+        }
+    }
+}
