@@ -757,7 +757,8 @@ namespace FennoVia
                 com.Disconnect();
 
                 // The COM object is released right away instead of waiting for garbage collection.
-                Marshal.ReleaseComObject(com);
+                if (Marshal.IsComObject(com))
+                    Marshal.ReleaseComObject(com);
                 com = null;
             }
         }

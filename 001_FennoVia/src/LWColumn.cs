@@ -75,7 +75,7 @@ namespace FennoVia
         /// <summary>
         /// Main constructor
         /// </summary>
-        public LWColumn(String name, String description, LWColumnAttribute attribute, int size, BoFieldTypes type, BoFldSubTypes subType, bool allowNulls, bool isPrimaryKey, String defaultValue, List<LWValidValue> validValues, string linkedTable, string tag)
+        public LWColumn(String name, String description, LWColumnAttribute attribute = LWColumnAttribute.System, int size = 0, BoFieldTypes type = BoFieldTypes.db_Alpha, BoFldSubTypes subType = BoFldSubTypes.st_None, bool IsNull = false, bool isPrimaryKey = false, String defaultValue = null, List<LWValidValue> validValues = null, string linkedTable = null, string tag = null)
         {
             // All properties have private setters, so a column does not change after construction.
             Name = name;
@@ -84,7 +84,7 @@ namespace FennoVia
             Size = size;
             Type = type;
             SubType = subType;
-            AllowNulls = allowNulls;
+            AllowNulls = IsNull;
             IsPrimaryKey = isPrimaryKey;
             DefaultValue = defaultValue;
             ValidValues = validValues;

@@ -98,7 +98,8 @@ namespace FennoVia
             {
                 // The COM object is released explicitly so it does not wait for garbage
                 // collection; readers over it stop working after this.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(Recordset);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(Recordset))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(Recordset);
                 Recordset = null;
             }
             this.myTransaction = null;

@@ -34,7 +34,7 @@ namespace FennoVia
 
         public void Dispose() {
             // The null check together with the reset below makes a second Dispose call do nothing.
-            if (Object != null)
+            if (Object != null && Marshal.IsComObject(Object))
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(Object);
 
             // Cleared so that code holding this wrapper can no longer reach the released object.

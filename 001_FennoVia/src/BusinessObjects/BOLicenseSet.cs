@@ -7,7 +7,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Serialization;
 using SAPbobsCOM;
-using TxBaseConnectorServerModule.TxServerInfrastructureModule;
 using TxExtensionModulesBoImpl.TxLicensingModule.TxLicensingBOImplementations.Schema;
 
 namespace FennoVia.BusinessObjects

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using LWDIConnector;
-using LWDIConnector.Common;
-using LWDIConnector.CompanyObjects;
 using FennoVia.DataObjects;
 
 namespace FennoVia.Parsers 

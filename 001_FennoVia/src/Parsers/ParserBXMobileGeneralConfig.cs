@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using LWDIConnector;
-using LWDIConnector.Common;
-using LWDIConnector.CompanyObjects;
 using FennoVia.DataObjects;
 
 namespace FennoVia.Parsers 

@@ -1,7 +1,6 @@
 using System;
 using SAPbobsCOM;
 using System.Data;
-using BXLWDataServices;
 using FennoVia.DataObjects;
 
 namespace FennoVia.Parsers

@@ -1,7 +1,6 @@
 using System.Data;
 
 using SAPbobsCOM;
-using BxServiceCommon.Utils;
 using FennoVia.DataObjects;
 
 namespace FennoVia.Parsers

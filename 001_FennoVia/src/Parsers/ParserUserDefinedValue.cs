@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 
 using SAPbobsCOM;
-using BxServiceCommon.Utils;
 using FennoVia.DataObjects;
 
 namespace FennoVia.Parsers

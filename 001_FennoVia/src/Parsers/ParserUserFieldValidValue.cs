@@ -2,7 +2,6 @@ using System;
 using System.Data;
 
 using SAPbobsCOM;
-using BxServiceCommon.Utils;
 using FennoVia.DataObjects;
 
 namespace FennoVia.Parsers
