@@ -40,5 +40,51 @@ namespace Tests
             DatabaseEntry entry = CompanyDb.Create("FVNOSETUP");
             Assert.Throws<LWDBSetupRequiredException>(() => Connect(entry, setup: false));
         }
+
+        [Fact]
+        public void TransactionsCommitAndRollBackTheirWrites()
+        {
+            DatabaseEntry entry = CompanyDb.Create("FVTRANS");
+            LWBusinessLogic bl = Connect(entry);
+
+            using (LWTransaction tr = bl.StartTransaction()) { bl.ModuleVersion.SetVersion(tr, "Sql", 1); tr.Rollback(); }
+            using (LWSBOTransaction tr = bl.StartSBOTransaction()) { bl.ModuleVersion.SetVersion(tr, "DI", 1); tr.Rollback(); }
+            using (LWTransaction tr = bl.StartTransaction())
+            {
+                Assert.Null(bl.ModuleVersion.GetByKey(tr, "Sql"));
+                Assert.Null(bl.ModuleVersion.GetByKey(tr, "DI"));
+                bl.ModuleVersion.SetVersion(tr, "Sql", 2);
+                tr.Commit();
+            }
+            using (LWSBOTransaction tr = bl.StartSBOTransaction())
+            {
+                bl.ModuleVersion.SetVersion(tr, "Sql", 3);
+                bl.ModuleVersion.SetVersion(tr, "DI", 4);
+                tr.Commit();
+            }
+            using (LWSBOTransaction tr = bl.StartSBOTransaction())
+            {
+                Assert.Equal(3, bl.ModuleVersion.GetByKey(tr, "Sql").Version);
+                Assert.Equal(4, bl.ModuleVersion.GetByKey(tr, "DI").Version);
+                tr.Commit();
+            }
+            // Leaving a transaction open is an error: Dispose rolls it back and says so.
+            Assert.Throws<Exception>(() => { using (LWTransaction tr = bl.StartTransaction()) bl.ModuleVersion.SetVersion(tr, "Open", 1); });
+            Assert.Equal(0L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT COUNT(*) FROM \"@BXPVERSIONS\" WHERE \"Code\" = 'Open'")));
+            bl.Disconnect();
+        }
+
+        [Fact]
+        public void WithoutAnySignedLicenceAnEmployeeIsRefused()
+        {
+            DatabaseEntry entry = CompanyDb.Create("FVLICENCE");
+            LWBusinessLogic bl = Connect(entry);
+            Assert.False(bl.LicensingCheckModuleTagForEmployeeTerminalServer("BXMW-BASIC", "BXMW-SERVER", 7, "127.0.0.1"));
+            Assert.Empty(bl.GetLicenses());
+            // The general configuration row was made with auto-add on, and still nothing was granted.
+            Assert.Equal("Y", CompanyDb.Sql(entry, "SELECT \"U_AAddTer\" FROM \"@BXPMWGENCONF\""));
+            Assert.Equal(0L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT COUNT(*) FROM \"@BXPUSRLC\"")));
+            bl.Disconnect();
+        }
     }
 }

@@ -416,7 +416,7 @@ namespace FennoVia
                             //
                             // Update Framework version number
                             //
-                            ModuleVersion.SetVersion(tr, FRAMEWORK_MODULE_NAME, FrameworkVersion);
+                            ModuleVersion.SetVersion(tr1, FRAMEWORK_MODULE_NAME, FrameworkVersion);
 
                             //
                             // Update module version number
@@ -519,7 +519,7 @@ namespace FennoVia
                         )
                     {
                         //Module needs to install this setup script for the first time
-                        UpgradeScript.InstallUpdateScript(tr, resourceName, resourceText, scriptHash, moduleName);
+                        UpgradeScript.InstallUpdateScript(tr, scriptName, resourceText, scriptHash, moduleName);
                     }
                 }
             }
