@@ -91,5 +91,14 @@ namespace FennoVia
             LinkedTable = linkedTable;
             Tag = tag;
         }
+
+        /// <summary>
+        /// The same column in the named form some module parsers use; nothing reads name_in_sap,
+        /// parser_function or serializer_function.
+        /// </summary>
+        public LWColumn(String name, String description, LWColumnAttribute attribute, int size, BoFieldTypes type, BoFldSubTypes sub_type, bool null_value, bool primary_key, object name_in_sap, List<LWValidValue> valid_values, object parser_function, object serializer_function)
+            : this(name, description, attribute, size, type, sub_type, null_value, primary_key, null, valid_values)
+        {
+        }
     }
 }

@@ -9,6 +9,15 @@ namespace FennoVia
 
 		User,
 
-		Transient
+		Transient,
+
+		/// <summary>
+		/// Names used by module parsers: None, NotNull = the database's own column (System);
+		/// UserField, Indexed = a column the setup creates (User).
+		/// </summary>
+		None = System,
+		NotNull = System,
+		UserField = User,
+		Indexed = User
 	}
 }

@@ -31,6 +31,11 @@ namespace FennoVia
 		/// Unlike the aggregates above, this value carries no summary; its use is defined where the
 		/// column is built.
 		/// </summary>
-		Text
+		Text,
+
+		/// <summary>
+		/// The value of the row itself, as for None: each joined row has a single value.
+		/// </summary>
+		First = None
 	}
 }

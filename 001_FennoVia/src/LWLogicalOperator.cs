@@ -18,6 +18,11 @@ namespace FennoVia
 		/// <summary>
 		/// Predstavlja or operator, poredi dva expressiona.
 		/// </summary>
-		Or
+		Or,
+
+		/// <summary>
+		/// Same as And.
+		/// </summary>
+		AND = And
 	}
 }

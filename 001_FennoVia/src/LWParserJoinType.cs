@@ -19,6 +19,12 @@ namespace FennoVia
 		/// Spoljasnje spajanje tabele na osnovu vrednosti kolone za koju razmatramo uslove. U dosta slucajeva se koristi da bismo dohvatili null vrednosti, odnosno:
 		/// U slucaju da nemamo odgovarajucu vrednost u desnoj tabeli koja zadovoljava join condition sa leve.
 		/// </summary>
-		LeftOuter
+		LeftOuter,
+
+		/// <summary>
+		/// Names used by module code for the same joins: Left = LeftOuter, InnerJoin = Inner.
+		/// </summary>
+		Left = LeftOuter,
+		InnerJoin = Inner
 	}
 }

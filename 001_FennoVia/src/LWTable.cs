@@ -34,7 +34,7 @@ namespace FennoVia
         /// Values are fixed at construction. DBName is derived from Name on each read using the
         /// current IsHana: [Items] on SQL Server, "Items" on HANA.
         /// </summary>
-        public LWTable(string name, string description, LWTableAttribute attribute, string tag)
+        public LWTable(string name, string description, LWTableAttribute attribute = LWTableAttribute.System, string tag = null)
         {
             this.Name = name;
             this.Description = description;

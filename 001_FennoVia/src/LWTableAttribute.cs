@@ -9,6 +9,13 @@ namespace FennoVia
 
 		User,
 
-		Transient
+		Transient,
+
+		/// <summary>
+		/// Names used by module parsers: None = the database's own table (System); MasterData = a
+		/// table the setup creates (User).
+		/// </summary>
+		None = System,
+		MasterData = User
 	}
 }

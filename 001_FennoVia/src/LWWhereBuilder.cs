@@ -27,6 +27,11 @@ namespace FennoVia
 		public string Text { get { return Expression.ToString(); } }
 
 		/// <summary>
+		/// Reads as the AND before the next clause, e.g. Equal(A, 1).And.Equal(B, 2).
+		/// </summary>
+		public LWWhereBuilder And { get { return this; } }
+
+		/// <summary>
 		/// Without a query builder no alias is looked up, so columns are unqualified unless the
 		/// caller passes an alias.
 		/// </summary>
@@ -59,9 +64,9 @@ namespace FennoVia
 		}
 
 		/// <summary>
-		/// This is shared by all column-to-value comparisons. No separator is added between
-		/// clauses: every clause after the first needs And or Or, or the pieces run together. On
-		/// SQL Server, Equal(A, 5) then Equal(B, "x", And) gives "[A] = 5 AND [B] = N'x'".
+		/// This is shared by all column-to-value comparisons. A clause after the first without
+		/// And or Or is joined with AND. On SQL Server, Equal(A, 5) then Equal(B, "x") gives
+		/// "[A] = 5 AND [B] = N'x'".
 		/// </summary>
 		private LWWhereBuilder Clause(LWColumn column, object value, string oper, string tableAlias, LWLogicalOperator logicalOperator = LWLogicalOperator.None, int openBrackets = 0, int closingBrackets = 0)
 		{
@@ -79,13 +84,14 @@ namespace FennoVia
 		}
 
 		/// <summary>
-		/// The And and Or texts carry their own surrounding spaces. None gives an empty prefix.
+		/// The And and Or texts carry their own surrounding spaces. None gives an empty prefix
+		/// for the first clause and AND after it.
 		/// </summary>
 		private string OperatorToString(LWLogicalOperator logicalOperator)
 		{
 			switch (logicalOperator)
 			{
-				case LWLogicalOperator.None: return "";
+				case LWLogicalOperator.None: return Expression.Length > 0 ? " AND " : "";
 				case LWLogicalOperator.And: return " AND ";
 				case LWLogicalOperator.Or: return " OR ";
 			}

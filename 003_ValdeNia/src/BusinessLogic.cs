@@ -18,7 +18,6 @@ using BxServiceCommon.Data;
 
 using BXMWServices;
 using ValdeNia.DataObjects;
-using FennoVia.Component;
 
 using WS = BXMWData;
 using ValdeNia.BusinessObjects;

@@ -99,3 +99,24 @@ namespace BxServiceCommon.Data
     {
     }
 }
+
+namespace BxServiceCommon.Data
+{
+    /// <summary>A single value as an endpoint result.</summary>
+    public class Variant<T>
+    {
+        public Variant(T value) { Value = value; }
+
+        public T Value { get; set; }
+    }
+
+    /// <summary>Base of data items that carry the user fields of their row.</summary>
+    public class DataItemBase
+    {
+        public Dictionary<string, object> UserFields { get; set; } = new Dictionary<string, object>();
+    }
+
+    public class CustomFieldDefintion
+    {
+    }
+}

@@ -21,7 +21,9 @@ namespace SAPbobsCOM
     public enum BoObjectTypes
     {
         oUserTables = 153, oUserFields = 152, oUserQueries = 110, oQueryCategory = 134,
-        oFormattedSearches = 115, BoRecordset = 300
+        oFormattedSearches = 115, BoRecordset = 300, oInventoryGenEntry = 59, oInventoryGenExit = 60,
+        oProductionOrders = 202, oContacts = 33, oItems = 4, oWarehouses = 64, oBusinessPartners = 2,
+        oEmployeesInfo = 171, oActivityTypes = 218, oActivityStatus = 217
     }
 
     public enum BoWfTransOpt { wf_RollBack = 0, wf_Commit = 1 }
@@ -49,6 +51,7 @@ namespace SAPbobsCOM
         void EndTransaction(BoWfTransOpt endType);
         object GetBusinessObject(BoObjectTypes objectType);
         CompanyService GetCompanyService();
+        string GetNewObjectKey();
     }
 
     public class CompanyClass : Company
@@ -121,11 +124,26 @@ namespace SAPbobsCOM
                 case BoObjectTypes.oUserQueries: return new UserQueries(this);
                 case BoObjectTypes.oQueryCategory: return new QueryCategories(this);
                 case BoObjectTypes.oFormattedSearches: return new FormattedSearches(this);
+                case BoObjectTypes.oInventoryGenExit: return new Documents(this, 60, "OIGE", "IGE1");
+                case BoObjectTypes.oInventoryGenEntry: return new Documents(this, 59, "OIGN", "IGN1");
+                case BoObjectTypes.oProductionOrders: return new ProductionOrders(this);
+                case BoObjectTypes.oActivityTypes: return new ActivityTypes(this);
+                case BoObjectTypes.oActivityStatus: return new ActivityStatus(this);
+                case BoObjectTypes.oContacts: return new Contacts();
+                case BoObjectTypes.oItems: return new Items();
+                case BoObjectTypes.oWarehouses: return new Warehouses();
+                case BoObjectTypes.oBusinessPartners: return new BusinessPartners();
+                case BoObjectTypes.oEmployeesInfo: return new EmployeesInfo();
             }
             throw new NotSupportedException("Business object " + objectType);
         }
 
         public CompanyService GetCompanyService() { return new CompanyService(this); }
+
+        /// <summary>The key of the object last added on this connection.</summary>
+        public string GetNewObjectKey() { return NewObjectKey; }
+
+        internal string NewObjectKey { get; set; } = "0";
 
         /// <summary>Records the error for GetLastError* and returns its non-zero code.</summary>
         internal int Fail(Exception e)

@@ -9,7 +9,7 @@ namespace SAPbobsCOM
 {
     public enum CompanyServiceDataInterfaces { csBlobParams, csBlob }
 
-    public enum ServiceTypes { ReportLayoutsService }
+    public enum ServiceTypes { ReportLayoutsService, ActivitiesService }
 
     public enum ReportLayoutsServiceDataInterfaces { rlsdiReportLayout }
 
@@ -27,6 +27,7 @@ namespace SAPbobsCOM
 
         public object GetBusinessService(ServiceTypes serviceCode)
         {
+            if (serviceCode == ServiceTypes.ActivitiesService) return new ActivitiesService(Company);
             return new ReportLayoutsService(Company);
         }
 

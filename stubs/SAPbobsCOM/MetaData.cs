@@ -176,3 +176,50 @@ namespace SAPbobsCOM
         private static string YN(BoYesNoEnum value) { return value == BoYesNoEnum.tYES ? "Y" : "N"; }
     }
 }
+
+namespace SAPbobsCOM
+{
+    /// <summary>Activity types, rows of OCLT.</summary>
+    public class ActivityTypes : DIObject
+    {
+        internal ActivityTypes(CompanyClass company) : base(company) { }
+
+        public string Name { get; set; }
+
+        public int Add()
+        {
+            return Try(() =>
+            {
+                int code = Company.NextKey("OCLT", "Code");
+                Company.Execute("INSERT INTO \"OCLT\" (\"Code\", \"Name\") VALUES (?, ?)", code, Name);
+                Company.NewObjectKey = code.ToString();
+            });
+        }
+    }
+
+    /// <summary>Activity statuses, rows of OCLA.</summary>
+    public class ActivityStatus : DIObject
+    {
+        internal ActivityStatus(CompanyClass company) : base(company) { }
+
+        public string StatusName { get; set; }
+        public string StatusDescription { get; set; }
+
+        public int Add()
+        {
+            return Try(() =>
+            {
+                int code = Company.NextKey("OCLA", "statusID");
+                Company.Execute("INSERT INTO \"OCLA\" (\"statusID\", \"name\", \"descriptn\") VALUES (?, ?, ?)", code, StatusName, StatusDescription);
+                Company.NewObjectKey = code.ToString();
+            });
+        }
+    }
+
+    // Business objects the code only names (their GetDIObject methods are never called).
+    public class Contacts { }
+    public class Items { }
+    public class Warehouses { }
+    public class BusinessPartners { }
+    public class EmployeesInfo { }
+}

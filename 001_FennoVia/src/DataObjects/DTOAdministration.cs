@@ -18,12 +18,21 @@ namespace FennoVia.DataObjects
             CCYYMMDD = 4,
             DDMonthYYYY = 5,
             YYMMDD = 6,
+            // Names used by module code; yymmdd is the four-digit-year form.
+            ddmmyy = DDMMYY,
+            ddmmyyyy = DDMMCCYY,
+            mmddyy = MMDDYY,
+            mmddyyyy = MMDDCCYY,
+            yymmdd = CCYYMMDD,
+            ddmmmyyyy = DDMonthYYYY,
+            yyddmm = YYMMDD,
         }
 
         public enum VVTimeTemplate
         {
             H24 = 0,
             H12 = 1,
+            HH12 = H12,
         }
 
         public class DirtyFieldsClass

@@ -2,7 +2,6 @@
 
 
 using FennoVia;
-using BXMWServices.Data;
 
 using SAPbobsCOM;
 

@@ -35,7 +35,7 @@ namespace ValdeNia.Parsers
         {
             // The first argument is the physical table name, and the reader column names used for
             // lookups come from the LWColumn names below.
-            Table = new LWTable("OIGE", DB.GoodsIssue, table_attribute: LWTableAttribute.None, header_value: "");
+            Table = new LWTable("OIGE", DB.GoodsIssue, LWTableAttribute.None, "");
         }
 
         protected override void InitializeColumns()

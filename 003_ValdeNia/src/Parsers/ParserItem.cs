@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using ValdeNia.DataObjects;
 using FennoVia;
-using BXServiceCommon;
 using SAPbobsCOM;
 
 namespace ValdeNia.Parsers

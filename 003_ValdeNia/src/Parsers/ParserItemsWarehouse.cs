@@ -1,7 +1,6 @@
 using System.Data;
 using ValdeNia.DataObjects;
 using FennoVia;
-using BXServiceCommon;
 using SAPbobsCOM;
 
 namespace ValdeNia.Parsers

@@ -1,6 +1,5 @@
 using ValdeNia.DataObjects;
 using FennoVia;
-using BXServiceCommon;
 
 namespace ValdeNia.Parsers
 {
