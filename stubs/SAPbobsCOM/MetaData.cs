@@ -82,7 +82,7 @@ namespace SAPbobsCOM
                 for (int i = 0; i < ValidValues.Lines.Count; i++)
                     Company.Execute("INSERT INTO \"UFD1\" (\"TableID\", \"FieldID\", \"IndexID\", \"FldValue\", \"Descr\") VALUES (?, ?, ?, ?, ?)",
                         table, fieldID, i, ValidValues.Lines[i].Key, ValidValues.Lines[i].Value);
-                string sqlDefault = DefaultValue == null ? "" : " DEFAULT '" + DefaultValue.Replace("'", "''") + "'";
+                string sqlDefault = string.IsNullOrEmpty(DefaultValue) ? "" : " DEFAULT '" + DefaultValue.Replace("'", "''") + "'";
                 Company.Execute("ALTER TABLE \"" + table + "\" ADD \"U_" + Name + "\" " + SqlType() + sqlDefault);
             });
         }

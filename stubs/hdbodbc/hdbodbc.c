@@ -1,8 +1,8 @@
 /* Stand-in for the SAP HANA ODBC driver (HDBODBC), over Debian's MariaDB ODBC driver.
  * Linked against libmaodbc.so, so every ODBC entry point not defined here is MariaDB's.
  * SQLDriverConnectW maps the HANA connection keys (ServerNode=host:port, CS=schema) to MariaDB's
- * and starts the session with ANSI_QUOTES; SQLExecDirectW and SQLPrepareW turn HANA's
- * "SELECT [DISTINCT] TOP n ..." into "SELECT [DISTINCT] ... LIMIT n". */
+ * and starts the session with ANSI_QUOTES and, as HANA reads, READ COMMITTED; SQLExecDirectW and
+ * SQLPrepareW turn HANA's "SELECT [DISTINCT] TOP n ..." into "SELECT [DISTINCT] ... LIMIT n". */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <stdio.h>
@@ -85,7 +85,7 @@ SQLRETURN SQL_API SQLDriverConnectW(SQLHDBC hdbc, SQLHWND hwnd, SQLWCHAR *in, SQ
     char *colon = strrchr(host, ':');
     const char *port = "3306";
     if (colon) { *colon = 0; port = colon + 1; }
-    snprintf(mapped, sizeof mapped, "SERVER=%s;PORT=%s;DATABASE=%s;UID=%s;PWD=%s;INITSTMT=SET SESSION sql_mode='ANSI_QUOTES'",
+    snprintf(mapped, sizeof mapped, "SERVER=%s;PORT=%s;DATABASE=%s;UID=%s;PWD=%s;INITSTMT=SET SESSION sql_mode='ANSI_QUOTES', tx_isolation='READ-COMMITTED'",
              host, port, schema, uid, pwd);
     free(cs);
     SQLWCHAR *w = widen(mapped);
