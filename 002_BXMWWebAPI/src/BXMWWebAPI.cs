@@ -6,7 +6,7 @@ using System.Web.Http;
 using BxServiceBrokerWebAPIBase;
 using BLServicesBaseInterfaces;
 using BxServiceCommon.Data;
-using Microsoft.Practices.Unity;
+using Unity;
 using FennoVia;
 using BXMWData;
 

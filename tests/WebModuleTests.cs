@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Web.Http.SelfHost;
+using FennoVia;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The web module in the host stand-in, over HTTP on this machine.</summary>
+    public class WebHost : IDisposable
+    {
+        public DatabaseEntry Entry { get; private set; }
+        public string Url { get; private set; }
+        private readonly HttpSelfHostServer server;
+
+        public WebHost()
+        {
+            Entry = CompanyDb.Create("WEBDB");
+            CompanyDb.Sql(Entry, "INSERT INTO \"OHEM\" (\"empID\", \"lastName\", \"firstName\", \"dept\", \"ExtEmpNo\") VALUES (7, 'Smith', 'Anna', 2, 'W7'), (8, 'Jones', 'Ben', 3, 'W8')");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
+            listener.Stop();
+            server = new HttpSelfHostServer(ServiceBroker.Program.Start(Url, new List<DatabaseEntry> { Entry }));
+            server.OpenAsync().Wait();
+        }
+
+        public HttpResponseMessage Send(HttpMethod method, string path, string json = null, string database = "WEBDB")
+        {
+            using (var client = new HttpClient())
+            {
+                var request = new HttpRequestMessage(method, Url + "api/" + path);
+                if (database != null) request.Headers.Add("BX-Database", database);
+                request.Headers.Add("BX-Username", "7");
+                if (json != null) request.Content = new StringContent(json, Encoding.UTF8, "application/json");
+                return client.SendAsync(request).Result;
+            }
+        }
+
+        public string Get(string path, HttpStatusCode expected = HttpStatusCode.OK)
+        {
+            HttpResponseMessage response = Send(HttpMethod.Get, path);
+            string body = response.Content.ReadAsStringAsync().Result;
+            Assert.True(expected == response.StatusCode, response.StatusCode + ": " + body);
+            return body;
+        }
+
+        public void Dispose() { server.CloseAsync().Wait(); server.Dispose(); }
+    }
+
+    public class WebModuleTests : IClassFixture<WebHost>
+    {
+        private readonly WebHost host;
+
+        public WebModuleTests(WebHost host) { this.host = host; }
+
+        [Fact]
+        public void UnlicensedPagesAnswerFromTheCompanyDatabase()
+        {
+            Assert.Contains("\"CompanyName\":\"Demo company\"", host.Get("BXMWCommon/GetAdminInfo"));
+            Assert.Contains("\"SetupBookingsEnabled\":true", host.Get("BXMWCommon/GetConfiguration?configuration=x"));
+            string employee = host.Get("BXMWEmployee/GetEmployee?workerID=W8");
+            Assert.Contains("\"FirstName\":\"Ben\"", employee);
+            Assert.Contains("\"EmpNumber\":8", employee);
+            Assert.Contains("\"BXMobileWorker_RunningJobs\"", host.Get("BXMWCustomization/Get?sinceDate=2026-01-01&expandFileData=false"));
+            Assert.Equal("[]", host.Get("BXMWCustomization/GetFieldDefinitions?tableAndFieldnames=OITM.ItemCode"));
+        }
+
+        [Fact]
+        public void UnauthorizedUserQueriesRunOnlyForTheLoginScreen()
+        {
+            CompanyDb.Sql(host.Entry, "INSERT INTO \"OUQR\" VALUES (100, 1, 'LoginScreen_Workers', 'SELECT \"ExtEmpNo\" FROM \"OHEM\" WHERE \"dept\" = $[Dept] ORDER BY 1')");
+            HttpResponseMessage ok = host.Send(HttpMethod.Post, "BXMWUserQueryUnauthorized/RunQuery", "{\"UserQueryID\":\"LoginScreen_Workers\",\"NamedParameters\":[{\"Name\":\"Dept\",\"Type\":\"Int32\",\"Value\":\"3\"}]}");
+            Assert.Contains("\"Rows\":[{\"Values\":[\"W8\"]}]", ok.Content.ReadAsStringAsync().Result);
+            HttpResponseMessage refused = host.Send(HttpMethod.Post, "BXMWUserQueryUnauthorized/RunQuery", "{\"UserQueryID\":\"BXMobileWorker_RunningJobs\",\"NamedParameters\":[]}");
+            Assert.Equal(HttpStatusCode.InternalServerError, refused.StatusCode);
+            Assert.Contains("Forbidden user query: BXMobileWorker_RunningJobs", refused.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void LicensedPagesAreRefusedAndTheDatabaseHeaderIsRequired()
+        {
+            Assert.Contains("Access denied", host.Get("BXMWWarehouse/QueryAvailableWarehouses?listForWarehouses=0", HttpStatusCode.Forbidden));
+            HttpResponseMessage noDatabase = host.Send(HttpMethod.Get, "BXMWCommon/GetAdminInfo", database: null);
+            Assert.Equal(HttpStatusCode.InternalServerError, noDatabase.StatusCode);
+            Assert.Contains("RequestContext: DATABASE not specified", noDatabase.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void QuitEndsTheClientsConnectionAndTheCountsComeFromTheLicences()
+        {
+            var module = new BXMWWebAPI.BXMWWebAPI();
+            var connections = new ServiceBroker.ConnectionManager(module);
+            module.SetConnectionManager(connections);
+            Assert.Empty(module.GetMaxConcurrentConnections("WEBDB"));
+            Assert.True(connections.Connect("WEBDB", "token-1", "OPERATOR"));
+
+            var controller = new BXMWWebAPI.BXMWCommonController(new ValdeNia.BLDispatcher(), module) { Request = new HttpRequestMessage() };
+            controller.Request.Properties["BX_DATABASE"] = "WEBDB";
+            controller.Request.Properties["BX_ACCESSTOKEN"] = "token-1";
+            Assert.True(controller.Quit(null));
+            Assert.False(controller.Quit(null));
+        }
+    }
+}
