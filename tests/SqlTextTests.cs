@@ -38,6 +38,15 @@ namespace Tests
         }
 
         [Fact]
+        public void ClausesWithoutAnOperatorAreJoinedWithAnd()
+        {
+            var parser = new ParserQuery();
+            Dialect(true);
+            var where = parser.NewWhereBuilder().Equal(parser.ColumnQueryCategory, 1).And.NotEqual(parser.ColumnInternalKey, 2).IsNotNull(parser.ColumnQuery);
+            Assert.Equal("\"QCategory\" = 1 AND \"IntrnalKey\" <> 2 AND \"QString\" IS NOT NULL", where.Text);
+        }
+
+        [Fact]
         public void PagingIsWrittenOnSqlServerOnly()
         {
             var parser = new ParserQueryCategory();

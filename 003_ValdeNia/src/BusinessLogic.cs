@@ -492,7 +492,22 @@ namespace ValdeNia
 
         public List<BXMWData.Employee> QueryAllMWEmployees(BLRequestContext request)
         {
-            return null;
+            using (LWTransaction tr = StartTransaction())
+            {
+                try
+                {
+                    var res = Employee.QueryAll(tr).Select(t => DataConverter.GetEmployee(t)).ToList();
+
+                    tr.Commit();
+
+                    return res;
+                }
+                catch (Exception ex)
+                {
+                    tr.Rollback();
+                    throw HandleException(ex);
+                }
+            }
         }
 
         public ProductionOrderResource GetProductionOrderResourceByID(BLRequestContext request, string resourceID)

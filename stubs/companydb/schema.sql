@@ -54,8 +54,8 @@ CREATE TABLE "OCLS" ("Code" SMALLINT PRIMARY KEY, "Name" VARCHAR(20), "Type" SMA
 CREATE TABLE "OCLT" ("Code" SMALLINT PRIMARY KEY, "Name" VARCHAR(30), "DataSource" VARCHAR(1), "UserSign" SMALLINT);
 CREATE TABLE "OCLG" ("ClgCode" INT PRIMARY KEY, "Action" VARCHAR(1), "AssignedBy" SMALLINT, "AttendEmpl" INT, "AttendUser" INT,
     "CntctDate" DATETIME, "CntctTime" INT, "Recontact" DATETIME, "BeginTime" INT, "endDate" DATETIME, "ENDTime" INT, "CardCode" VARCHAR(15),
-    "Closed" VARCHAR(1), "Details" VARCHAR(100), "Notes" LONGTEXT, "DocEntry" VARCHAR(20), "DocNum" VARCHAR(20), "DocType" VARCHAR(20),
-    "Duration" DECIMAL(19,6), "DurType" VARCHAR(1), "inactive" VARCHAR(1), "personal" VARCHAR(1), "Priority" VARCHAR(1), "Reminder" VARCHAR(1),
+    "Closed" VARCHAR(1) DEFAULT 'N', "Details" VARCHAR(100), "Notes" LONGTEXT, "DocEntry" VARCHAR(20), "DocNum" VARCHAR(20), "DocType" VARCHAR(20),
+    "Duration" DECIMAL(19,6), "DurType" VARCHAR(1), "inactive" VARCHAR(1) DEFAULT 'N', "personal" VARCHAR(1), "Priority" VARCHAR(1), "Reminder" VARCHAR(1),
     "SeriesNum" INT, "CntctSbjct" SMALLINT, "CntctType" SMALLINT, "status" INT, "prevActvty" INT);
 CREATE TABLE "OIGE" ("DocEntry" INT PRIMARY KEY, "DocNum" INT, "DocType" VARCHAR(1), "CANCELED" VARCHAR(1), "Printed" VARCHAR(1),
     "DocStatus" VARCHAR(1), "ObjType" VARCHAR(20), "DocDate" DATETIME, "DocDueDate" DATETIME, "Comments" VARCHAR(254));

@@ -2,7 +2,8 @@
  * Linked against libmaodbc.so, so every ODBC entry point not defined here is MariaDB's.
  * SQLDriverConnectW maps the HANA connection keys (ServerNode=host:port, CS=schema) to MariaDB's
  * and starts the session with ANSI_QUOTES and, as HANA reads, READ COMMITTED; SQLExecDirectW and
- * SQLPrepareW turn HANA's "SELECT [DISTINCT] TOP n ..." into "SELECT [DISTINCT] ... LIMIT n". */
+ * SQLPrepareW turn HANA's "SELECT [DISTINCT] TOP n ..." into "SELECT [DISTINCT] ... LIMIT n" and give
+ * each comment line "--text" the space after "--" that MariaDB needs. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <stdio.h>
@@ -99,37 +100,61 @@ static int word_at(const char *s, const char *word) {
     return strncasecmp(s, word, n) == 0 && !isalnum((unsigned char)s[n]) && s[n] != '_';
 }
 
-/* "SELECT [DISTINCT] TOP n rest" becomes "SELECT [DISTINCT] rest LIMIT n"; other text is kept. */
-static char *limit_instead_of_top(const char *sql) {
-    const char *p = sql;
-    while (isspace((unsigned char)*p)) p++;
-    if (!word_at(p, "SELECT")) return NULL;
+/* A copy of the SQL with "-- " for each line that starts with "--", and with "SELECT [DISTINCT] TOP n
+ * rest" (after those comment lines) as "SELECT [DISTINCT] rest LIMIT n"; NULL when nothing changes. */
+static char *as_mariadb(const char *sql) {
+    size_t len = strlen(sql);
+    char *out = malloc(len * 2 + 32), *o = out;
+    int changed = 0, line_start = 1;
+    for (const char *p = sql; *p; p++) {
+        if (line_start && p[0] == '-' && p[1] == '-' && p[2] != ' ' && p[2] != '\n' && p[2]) {
+            *o++ = '-'; *o++ = '-'; *o++ = ' ';
+            p++;
+            changed = 1;
+            line_start = 0;
+            continue;
+        }
+        *o++ = *p;
+        if (*p == '\n') line_start = 1;
+        else if (!isspace((unsigned char)*p)) line_start = 0;
+    }
+    *o = 0;
+    /* the statement after the leading comment lines */
+    char *p = out;
+    for (;;) {
+        while (isspace((unsigned char)*p)) p++;
+        if (p[0] == '-' && p[1] == '-') { p = strchr(p, '\n'); if (!p) return changed ? out : (free(out), NULL); continue; }
+        break;
+    }
+    if (!word_at(p, "SELECT")) goto done;
     p += 6;
     while (isspace((unsigned char)*p)) p++;
     if (word_at(p, "DISTINCT")) { p += 8; while (isspace((unsigned char)*p)) p++; }
-    if (!word_at(p, "TOP")) return NULL;
-    const char *top = p;
+    if (!word_at(p, "TOP")) goto done;
+    char *top = p;
     p += 3;
     while (isspace((unsigned char)*p)) p++;
-    const char *digits = p;
+    char *digits = p;
     while (isdigit((unsigned char)*p)) p++;
-    if (p == digits) return NULL;
-    size_t len = strlen(sql), end = len;
-    while (end > 0 && (isspace((unsigned char)sql[end - 1]) || sql[end - 1] == ';')) end--;
-    char *out = malloc(len + 32);
-    size_t head = (size_t)(top - sql);
-    memcpy(out, sql, head);
-    size_t rest = end - (size_t)(p - sql);
-    memcpy(out + head, p, rest);
-    sprintf(out + head + rest, " LIMIT %.*s", (int)(p - digits), digits);
-    return out;
+    if (p == digits) goto done;
+    char number[32];
+    snprintf(number, sizeof number, "%.*s", (int)(p - digits), digits);
+    memmove(top, p, strlen(p) + 1);
+    size_t end = strlen(out);
+    while (end > 0 && (isspace((unsigned char)out[end - 1]) || out[end - 1] == ';')) end--;
+    sprintf(out + end, " LIMIT %s", number);
+    changed = 1;
+done:
+    if (changed) return out;
+    free(out);
+    return NULL;
 }
 
 typedef SQLRETURN (*statement_fn)(SQLHSTMT, SQLWCHAR *, SQLINTEGER);
 
 static SQLRETURN with_limit(const char *name, SQLHSTMT stmt, SQLWCHAR *text, SQLINTEGER length) {
     statement_fn real = (statement_fn)next(name);
-    char *sql = narrow(text, wlen(text, length)), *mapped = limit_instead_of_top(sql);
+    char *sql = narrow(text, wlen(text, length)), *mapped = as_mariadb(sql);
     free(sql);
     if (!mapped) return real(stmt, text, length);
     SQLWCHAR *w = widen(mapped);

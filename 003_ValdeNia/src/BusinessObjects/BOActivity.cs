@@ -106,9 +106,9 @@ namespace ValdeNia.BusinessObjects
             LWCommand cmd = tr.CreateCommand();
 
             var qry = Parser.GetNewSimpleQuery();
-            // With no asset and labor number 0, this branch matches a labor number equal to 0 and
-            // a null machine code.
-            if (string.IsNullOrEmpty(assetCode) && laborNumber == 0)
+            // With no asset and a labor number, this branch matches that labor number and a null
+            // machine code.
+            if (string.IsNullOrEmpty(assetCode) && laborNumber != 0)
             {
                 qry.Where
                     .Equal(Parser.ColumnEmployeeID, employeeID)
@@ -150,8 +150,7 @@ namespace ValdeNia.BusinessObjects
                     .And.Equal(Parser.ColumnClosedActivity, "N");
                 return cmd.ExecuteGet<DTOActivity>(qry);
             }
-            // Only reached when laborNumber is non-zero. Labor-booked jobs are never looked up
-            // here and get null back.
+            // Only reached when both a labor number and an asset code are given.
             return null;
         }
 

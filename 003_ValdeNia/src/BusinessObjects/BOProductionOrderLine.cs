@@ -305,7 +305,7 @@ public class BOProductionOrderLine
                     .Equal(BL.Activity.Parser.ColumnClosedActivity, "N")
 					.Equal(BL.ProductionOrder.Parser.ColumnStatus, "R")
                     .NotEqual(BL.Activity.Parser.ColumnBookingType, activityDescriptors.ErrorSubject)
-					.Equal(BL.Activity.Parser.ColumnLaborEmployeeNumber, employeeID);
+					.Equal(BL.Activity.Parser.ColumnEmployeeID, employeeID);
 		qb.OrderBy
 			.Add(BL.Activity.Parser.ColumnLastBookingDate, LWOrderingType.Descending)
 			.Add(BL.Activity.Parser.ColumnLastBookingTime, LWOrderingType.Descending);
