@@ -12,9 +12,11 @@ namespace Tests
         public DatabaseEntry Entry { get; private set; }
         public BusinessLogic BL { get; private set; }
 
-        public ReadingData()
+        public ReadingData() : this("READDB", true) { }
+
+        protected ReadingData(string database, bool withActivities)
         {
-            Entry = CompanyDb.Create("READDB");
+            Entry = CompanyDb.Create(database);
             foreach (string sql in new[] {
                 "INSERT INTO \"OWHS\" VALUES ('01', 'Main', 'N'), ('02', 'Second', 'N'), ('03', 'Closed', 'Y')",
                 "INSERT INTO \"OITM\" VALUES ('P100', 'Pump', 'N', 'N', 1, 'pcs', 'Y', '01'), ('M200', 'Steel', 'N', 'Y', 1, 'kg', 'Y', '01'), " +
@@ -36,7 +38,8 @@ namespace Tests
             })
                 CompanyDb.Sql(Entry, sql);
             BLDispatcher.Initialize(DatabaseEntry.FromList(new List<DatabaseEntry> { Entry }));
-            BL = BLDispatcher.GetBL("READDB");
+            BL = BLDispatcher.GetBL(database);
+            if (!withActivities) return;
             // Activities (their U_ fields exist once the module is set up): 1 a started job of
             // employee 7 on 1-1, 2 a started setup of employee 8 on 1-1, 3 a started labour job of
             // employee 8 on 1-4, 4 a closed job of employee 7 on 1-1.

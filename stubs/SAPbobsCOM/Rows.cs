@@ -1,6 +1,7 @@
 // Stand-in for the SAP Business One DI API (SAPbobsCOM): activities (OCLG), goods issues and
 // receipts (OIGE/IGE1, OIGN/IGN1 with serial rows in SRI1 and batch rows in IBT1) and production
-// order lines (WOR1), stored as plain rows with their user fields; no SAP stock or posting logic.
+// order lines (WOR1), stored as plain rows with their user fields; no SAP stock or posting logic
+// beyond refusing a document whose base production order is not released or lacks the base line.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -129,12 +130,12 @@ namespace SAPbobsCOM
             get
             {
                 object value = row[name];
-                switch (type)
+                if (type == "DT") return TableRow.ToTime(value);
+                switch (type[0])
                 {
-                    case "B": return Convert.ToDouble(value ?? 0);
-                    case "N": return Convert.ToInt32(value ?? 0);
-                    case "DT": return TableRow.ToTime(value);
-                    case "D": return value ?? new DateTime(1899, 12, 30);
+                    case 'B': return Convert.ToDouble(value ?? 0);
+                    case 'N': return Convert.ToInt32(value ?? 0);
+                    case 'D': return value ?? new DateTime(1899, 12, 30);
                 }
                 return Convert.ToString(value);
             }
@@ -328,11 +329,20 @@ namespace SAPbobsCOM
         public string Comments { get { return Get<string>("Comments"); } set { this["Comments"] = value; } }
         public DateTime DocDate { get { return Get<DateTime>("DocDate"); } set { this["DocDate"] = value.Date; } }
 
-        /// <summary>Writes the header, its lines and their serial and batch rows.</summary>
+        /// <summary>Writes the header, its lines and their serial and batch rows. A line based on a
+        /// production order (202) needs the order released and its base line there.</summary>
         public int Add()
         {
             return Try(() =>
             {
+                foreach (var line in Lines.Written.Where(l => l.Get<int>("BaseType") == 202))
+                {
+                    object baseEntry = line["BaseEntry"], baseLine = line["BaseLine"];
+                    if (Convert.ToString(Company.Scalar("SELECT \"Status\" FROM \"OWOR\" WHERE \"DocEntry\" = ?", baseEntry)) != "R")
+                        throw new InvalidOperationException("Production order " + baseEntry + " is not released");
+                    if (baseLine != null && Convert.ToInt32(Company.Scalar("SELECT COUNT(*) FROM \"WOR1\" WHERE \"DocEntry\" = ? AND \"LineNum\" = ?", baseEntry, baseLine)) == 0)
+                        throw new InvalidOperationException("Production order " + baseEntry + " has no line " + baseLine);
+                }
                 int docEntry = Company.NextKey(Table, "DocEntry");
                 this["DocEntry"] = docEntry;
                 this["DocNum"] = docEntry;

@@ -121,7 +121,7 @@ namespace BXMWData
         public int VisOrder { get; set; }
         public decimal PlannedQuantity { get; set; }
         public decimal Quantity { get; set; }
-        public int SerialBatchCount { get; set; }
+        public int SerialBatchCount { get { return SerialBatchNumbers == null ? 0 : SerialBatchNumbers.Count; } }
         public List<JobSerialBatch> SerialBatchNumbers { get; set; }
         public List<string> Barcodes { get; set; }
     }

@@ -371,10 +371,8 @@ namespace ValdeNia.BusinessObjects
                     if (activityDescriptors.CompanyCompletedStatus.HasValue)
                         activity.Object.Status = activityDescriptors.CompanyCompletedStatus.Value;
                     activity.Object.UserFields.Item("U_BXPSubjectType").Value = activityDescriptors.JobSubject;
-                    // The company job subject is written into Status here, overwriting the
-                    // completed status set just above.
                     if (activityDescriptors.CompanyJobSubject.HasValue)
-                        activity.Object.Status = (int)activityDescriptors.CompanyJobSubject.Value;
+                        activity.Object.Subject = (int)activityDescriptors.CompanyJobSubject.Value;
 
                     activity.Object.StartDate = job.DateFrom;
                     activity.Object.StartTime = job.DateFrom + job.TimeFrom;
@@ -525,8 +523,8 @@ namespace ValdeNia.BusinessObjects
         /// </summary>
         public int UpdateJobActivity(LWSBOTransaction tr, Job job, ActivityDescriptors activityDescriptors, decimal ratio)
         {
-            // Runs before a possible redirect to CreateJobActivity, which calls it again. On that
-            // path it runs twice.
+            // Runs before a possible redirect to CreateJobActivity, which calls it again; the
+            // materials inserted here are no longer new then.
             BL.ProductionOrder.InsertNewMaterialsToProductionOrder(tr, job);
 
             using (var lwCompSrv = new LWDIObject<CompanyService>(tr.SBOCompany.GetCompanyService()))
@@ -610,7 +608,7 @@ namespace ValdeNia.BusinessObjects
                             activity.Object.Status = activityDescriptors.CompanyCompletedStatus.Value;
                         activity.Object.UserFields.Item("U_BXPSubjectType").Value = activityDescriptors.JobSubject;
                         if (activityDescriptors.CompanyJobSubject.HasValue)
-                            activity.Object.Status = (int)activityDescriptors.CompanyJobSubject.Value;
+                            activity.Object.Subject = (int)activityDescriptors.CompanyJobSubject.Value;
 
                         activity.Object.StartDate = job.DateFrom;
                         activity.Object.StartTime = job.DateFrom + job.TimeFrom;

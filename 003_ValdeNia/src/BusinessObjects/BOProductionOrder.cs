@@ -84,6 +84,10 @@ namespace ValdeNia.BusinessObjects
                         BL.ProductionOrderLine.UpdateVisOrder(tr, job.ProductionOrderDocEntry, i.Key, i.Value);
                     }
                 }
+
+                // The materials are on the order now, so a second call adds nothing.
+                foreach (var material in materialsToInsert.ToList())
+                    material.IsNew = false;
             }
         }
 
