@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -104,6 +105,33 @@ namespace Tests
             controller.Request.Properties["BX_ACCESSTOKEN"] = "token-1";
             Assert.True(controller.Quit(null));
             Assert.False(controller.Quit(null));
+        }
+
+        [Fact]
+        public void PrintingALayoutSpoolsAJobAndAnUnknownLayoutFails()
+        {
+            CompanyDb.Sql(host.Entry, "INSERT INTO \"RDOC\" (\"DocCode\", \"DocName\", \"TypeCode\", \"Template\") VALUES ('RCRI0001', 'Job card', 'RCRI', 'layout-bytes')");
+            string spool = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "spool-" + Guid.NewGuid());
+            Environment.SetEnvironmentVariable("CRYSTAL_SPOOL", spool);
+            var controller = new BXMWWebAPI.BXMWUserPrintingController(new ValdeNia.BLDispatcher(), new BXMWWebAPI.BXMWWebAPI()) { Request = new HttpRequestMessage() };
+            controller.Request.Properties["BX_DATABASE"] = "WEBDB";
+            var request = new BxServiceCommon.Data.UserPrintingRequest { LayoutName = "RCRI0001", PrinterName = "Floor printer", Copies = 2, PrintParameters = {
+                new BxServiceCommon.Data.UserQueryNamedParameter { Name = "DocKey@", Type = "Int32", Value = "1001" },
+                new BxServiceCommon.Data.UserQueryNamedParameter { Name = "Operator", Value = "Anna" } } };
+
+            Assert.Null(controller.Print(request));
+            string job = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(spool).Single());
+            string layoutFile = job.Split('\n')[0].Substring("Report: ".Length).Trim();
+            Assert.Equal("layout-bytes", System.IO.File.ReadAllText(layoutFile));
+            Assert.Contains("Logon: b1user@localhost:3306/WEBDB", job);
+            Assert.Contains("Printer: Floor printer", job);
+            Assert.Contains("Copies: 2", job);
+            Assert.Contains("Parameter: DocKey@=1001", job);
+            Assert.Contains("Parameter: Operator=Anna", job);
+
+            request.LayoutName = "NOSUCH";
+            Assert.Throws<System.IO.FileNotFoundException>(() => controller.Print(request));
+            Assert.Single(System.IO.Directory.GetFiles(spool));
         }
     }
 }
