@@ -51,6 +51,8 @@ namespace Tests
             Assert.Equal(1, serial.SystemSerial);
             Assert.Equal(1m, serial.AvailableQuantity);
             Assert.Null(bl.GetSerialNumberForItem(null, "M300", "S-9", "02"));
+            // The automatic pick answers nothing: its query is looked up and the code returns null.
+            Assert.Null(bl.QueryBatchNumbersAutomatically(null, 5));
         }
 
         [Fact]

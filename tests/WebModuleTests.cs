@@ -67,7 +67,16 @@ namespace Tests
             string employee = host.Get("BXMWEmployee/GetEmployee?workerID=W8");
             Assert.Contains("\"FirstName\":\"Ben\"", employee);
             Assert.Contains("\"EmpNumber\":8", employee);
-            Assert.Contains("\"BXMobileWorker_RunningJobs\"", host.Get("BXMWCustomization/Get?sinceDate=2026-01-01&expandFileData=false"));
+            CompanyDb.Sql(host.Entry, "INSERT INTO \"@BXPCUSTFD\" (\"Code\", \"Name\", \"U_BXPMod\", \"U_BXPScr\", \"U_BXPLBL\", \"U_BXPFName\", \"U_BXPFType\", \"U_BXPFDTyp\", \"U_BXPOnExt\", \"U_BXPROnly\", \"U_BXPVis\") " +
+                "VALUES ('1', '1', 'BXMobileWorker', 'Job', 'Shift', 'U_Shift', 8, 0, 'N', 'N', 'Y'), ('2', '2', 'OtherModule', 'Job', 'Other', 'U_Other', 0, 0, 'N', 'N', 'Y')");
+            CompanyDb.Sql(host.Entry, "INSERT INTO \"@BXPCUSTSORTDEF\" (\"Code\", \"Name\", \"U_BXPMod\", \"U_BXPScr\", \"U_BXPInd\", \"U_BXPDes\", \"U_BXPSoM\", \"U_BXPFl1\") " +
+                "VALUES ('1', '1', 'BXMobileWorker', 'Job', 2, 'By date', 'D', 'Date')");
+            string customization = host.Get("BXMWCustomization/Get?sinceDate=2026-01-01&expandFileData=false");
+            Assert.Contains("\"BXMobileWorker_RunningJobs\"", customization);
+            Assert.Contains("\"Label\":\"Shift\"", customization);
+            Assert.Contains("\"FieldType\":\"Integer\"", customization);
+            Assert.DoesNotContain("U_Other", customization);
+            Assert.Contains("\"IsAscending\":false", customization);
             Assert.Equal("[]", host.Get("BXMWCustomization/GetFieldDefinitions?tableAndFieldnames=OITM.ItemCode"));
         }
 
