@@ -98,6 +98,29 @@ namespace Tests
         }
 
         [Fact]
+        public void ASimpleWorkTimeBookingTakesTheCompanysStatusAndSubject()
+        {
+            Sql("UPDATE \"@BXPMWBOOKCONF\" SET \"U_ActJobSub\" = 5, \"U_ActCompSt\" = 7");
+            try
+            {
+                Job job = NewJob(10, "1-1", 9);
+                job.IsSimpleWorkTimeMode = true;
+                job.DateFrom = job.DateTo = DateTime.Today;
+                job.TimeFrom = new TimeSpan(7, 0, 0);
+                job.TimeTo = new TimeSpan(8, 15, 0);
+                job = bl.CreateOrUpdateJob(null, job);
+                Assert.Equal("7", Activity(job.ID, "status"));
+                Assert.Equal("5", Activity(job.ID, "CntctSbjct"));
+                Assert.Equal("2", Activity(job.ID, "U_BXPStatus"));
+                Assert.Equal("75.000000", Activity(job.ID, "U_BXPMinutes"));
+            }
+            finally
+            {
+                Sql("UPDATE \"@BXPMWBOOKCONF\" SET \"U_ActJobSub\" = NULL, \"U_ActCompSt\" = NULL");
+            }
+        }
+
+        [Fact]
         public void BookingOneRunningJobRetimesTheEmployeesOthers()
         {
             Job first = bl.CreateOrUpdateJob(null, NewJob(12, "1-1", 8));
