@@ -23,7 +23,7 @@ namespace SAPbobsCOM
     public enum ActivitiesServiceDataInterfaces { asdiActivity, asdiActivityParams }
 
     /// <summary>One row's column values; the changed ones are written by Insert or Update.</summary>
-    public abstract class TableRow : DIObject
+    public class TableRow : DIObject
     {
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
         private readonly HashSet<string> changed = new HashSet<string>();
@@ -239,59 +239,42 @@ namespace SAPbobsCOM
     public abstract class RowList<T> where T : TableRow
     {
         internal readonly List<T> Rows = new List<T>();
+        private readonly Func<T> NewRow;
 
-        internal abstract T NewRow();
+        internal RowList(Func<T> newRow, bool firstRow = true)
+        {
+            NewRow = newRow;
+            if (firstRow) Rows.Add(NewRow());
+        }
 
         internal T Current { get { return Rows[Rows.Count - 1]; } }
 
-        public void Add() { Rows.Add(NewRow()); }
+        public virtual void Add() { Rows.Add(NewRow()); }
 
         internal IEnumerable<T> Written { get { return Rows.Where(r => r.IsChanged); } }
     }
 
-    public class SerialNumbers : RowList<SerialNumbers.Row>
+    public class SerialNumbers : RowList<TableRow>
     {
-        private readonly CompanyClass company;
-
-        internal SerialNumbers(CompanyClass company) { this.company = company; Rows.Add(NewRow()); }
-
-        internal override Row NewRow() { return new Row(company); }
+        internal SerialNumbers(CompanyClass company) : base(() => new TableRow(company, "SRI1")) { }
 
         public int SystemSerialNumber { get { return Current.Get<int>("SysSerial"); } set { Current["SysSerial"] = value; } }
         public string InternalSerialNumber { get { return Current.Get<string>("IntrSerial"); } set { Current["IntrSerial"] = value; } }
         public DateTime ManufactureDate { get { return Current.Get<DateTime>("MnfDate"); } set { Current["MnfDate"] = value; } }
-
-        public class Row : TableRow { internal Row(CompanyClass company) : base(company, "SRI1") { } }
     }
 
-    public class BatchNumbers : RowList<BatchNumbers.Row>
+    public class BatchNumbers : RowList<TableRow>
     {
-        private readonly CompanyClass company;
-
-        internal BatchNumbers(CompanyClass company) { this.company = company; Rows.Add(NewRow()); }
-
-        internal override Row NewRow() { return new Row(company); }
+        internal BatchNumbers(CompanyClass company) : base(() => new TableRow(company, "IBT1")) { }
 
         public string BatchNumber { get { return Current.Get<string>("BatchNum"); } set { Current["BatchNum"] = value; } }
         public double Quantity { get { return Current.Get<double>("Quantity"); } set { Current["Quantity"] = value; } }
         public DateTime ManufacturingDate { get { return Current.Get<DateTime>("MnfDate"); } set { Current["MnfDate"] = value; } }
-
-        public class Row : TableRow { internal Row(CompanyClass company) : base(company, "IBT1") { } }
     }
 
     public class Document_Lines : RowList<Document_Lines.Row>
     {
-        private readonly CompanyClass company;
-        private readonly string table;
-
-        internal Document_Lines(CompanyClass company, string table)
-        {
-            this.company = company;
-            this.table = table;
-            Rows.Add(NewRow());
-        }
-
-        internal override Row NewRow() { return new Row(company, table); }
+        internal Document_Lines(CompanyClass company, string table) : base(() => new Row(company, table)) { }
 
         public int BaseType { get { return Current.Get<int>("BaseType"); } set { Current["BaseType"] = value; } }
         public int BaseEntry { get { return Current.Get<int>("BaseEntry"); } set { Current["BaseEntry"] = value; } }
@@ -353,7 +336,7 @@ namespace SAPbobsCOM
                     line["DocEntry"] = docEntry;
                     line["LineNum"] = lineNum;
                     line.Insert();
-                    foreach (TableRow sub in line.SerialNumbers.Written.Cast<TableRow>().Concat(line.BatchNumbers.Written))
+                    foreach (TableRow sub in line.SerialNumbers.Written.Concat(line.BatchNumbers.Written))
                     {
                         sub["BaseType"] = objectType;
                         sub["BaseEntry"] = docEntry;
@@ -367,20 +350,19 @@ namespace SAPbobsCOM
         }
     }
 
-    public class ProductionOrders_Lines : RowList<ProductionOrders_Lines.Row>
+    /// <summary>The lines added to a loaded order: Add appends one, numbered after the order's last line.</summary>
+    public class ProductionOrders_Lines : RowList<TableRow>
     {
-        private readonly CompanyClass company;
-
-        internal ProductionOrders_Lines(CompanyClass company) { this.company = company; }
-
-        internal override Row NewRow() { return new Row(company); }
+        internal ProductionOrders_Lines(CompanyClass company)
+            : base(() => new TableRow(company, "WOR1"), false)
+        {
+        }
 
         internal int NextLineNum { get; set; }
 
-        /// <summary>Appends a new line, numbered after the order's last one.</summary>
-        public new void Add()
+        public override void Add()
         {
-            Rows.Add(NewRow());
+            base.Add();
             Current["LineNum"] = NextLineNum++;
         }
 
@@ -390,8 +372,6 @@ namespace SAPbobsCOM
         public BoIssueMethod ProductionOrderIssueType { get { return (BoIssueMethod)Current.Get<string>("IssueType")[0]; } set { Current["IssueType"] = ((char)value).ToString(); } }
         public int LineNumber { get { return Current.Get<int>("LineNum"); } }
         public string Warehouse { get { return Current.Get<string>("wareHouse"); } set { Current["wareHouse"] = value; } }
-
-        public class Row : TableRow { internal Row(CompanyClass company) : base(company, "WOR1") { } }
     }
 
     /// <summary>A production order (object type 202); Update stores the lines added to it.</summary>
