@@ -9,17 +9,6 @@ namespace FennoVia
 	/// <summary>
 	/// Miscellaneous methods
 	/// </summary>
-	/// <summary>
-	/// LWUtility.ToSQLString as an extension, e.g. 5.ToSQLString().
-	/// </summary>
-	public static class LWUtilityExtensions
-	{
-		public static string ToSQLString(this object val)
-		{
-			return LWUtility.ToSQLString(val);
-		}
-	}
-
 	public class LWUtility
 	{
 		public const string YES = "Y";
@@ -211,4 +200,15 @@ namespace FennoVia
 			return d;
 		}
     }
+
+	/// <summary>
+	/// LWUtility.ToSQLString as an extension, e.g. 5.ToSQLString().
+	/// </summary>
+	public static class LWUtilityExtensions
+	{
+		public static string ToSQLString(this object val)
+		{
+			return LWUtility.ToSQLString(val);
+		}
+	}
 }

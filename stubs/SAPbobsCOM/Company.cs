@@ -129,11 +129,6 @@ namespace SAPbobsCOM
                 case BoObjectTypes.oProductionOrders: return new ProductionOrders(this);
                 case BoObjectTypes.oActivityTypes: return new ActivityTypes(this);
                 case BoObjectTypes.oActivityStatus: return new ActivityStatus(this);
-                case BoObjectTypes.oContacts: return new Contacts();
-                case BoObjectTypes.oItems: return new Items();
-                case BoObjectTypes.oWarehouses: return new Warehouses();
-                case BoObjectTypes.oBusinessPartners: return new BusinessPartners();
-                case BoObjectTypes.oEmployeesInfo: return new EmployeesInfo();
             }
             throw new NotSupportedException("Business object " + objectType);
         }

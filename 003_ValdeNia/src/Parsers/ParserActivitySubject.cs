@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using FennoVia;
@@ -112,18 +113,60 @@ namespace ValdeNia.Parsers
             return ret;
         }
 
-        /// <summary>The one-letter codes of the data sources, in the order of VVDataSource.</summary>
-        private const string DataSourceCodes = "NIUMOARPT";
+        public DTOActivitySubject.VVDataSource? VVDataSourceToEnum(string value)
+        {
+            if (value == null) return null;
+            switch (value)
+            {
+                case "N":
+                    return DTOActivitySubject.VVDataSource.Unknown;
+                case "I":
+                    return DTOActivitySubject.VVDataSource.Interface;
+                case "U":
+                    return DTOActivitySubject.VVDataSource.Update;
+                case "M":
+                    return DTOActivitySubject.VVDataSource.Import;
+                case "O":
+                    return DTOActivitySubject.VVDataSource.DIAPI;
+                case "A":
+                    return DTOActivitySubject.VVDataSource.DocGenerationWizard;
+                case "R":
+                    return DTOActivitySubject.VVDataSource.RestoreWizard;
+                case "P":
+                    return DTOActivitySubject.VVDataSource.PartnerImplementation;
+                case "T":
+                    return DTOActivitySubject.VVDataSource.YearTransfer;
+                default:
+                    throw new Exception("Invalid value: " + value);
+            }
+        }
 
         public string VVDataSourceToString(DTOActivitySubject.VVDataSource? value)
         {
-            return value.HasValue ? DataSourceCodes.Substring((int)value.Value, 1) : null;
-        }
-
-        public DTOActivitySubject.VVDataSource? VVDataSourceToEnum(string value)
-        {
-            int index = string.IsNullOrEmpty(value) ? -1 : DataSourceCodes.IndexOf(value);
-            return index < 0 ? (DTOActivitySubject.VVDataSource?)null : (DTOActivitySubject.VVDataSource)index;
+            if (value == null) return null;
+            switch (value)
+            {
+                case DTOActivitySubject.VVDataSource.Unknown:
+                    return "N";
+                case DTOActivitySubject.VVDataSource.Interface:
+                    return "I";
+                case DTOActivitySubject.VVDataSource.Update:
+                    return "U";
+                case DTOActivitySubject.VVDataSource.Import:
+                    return "M";
+                case DTOActivitySubject.VVDataSource.DIAPI:
+                    return "O";
+                case DTOActivitySubject.VVDataSource.DocGenerationWizard:
+                    return "A";
+                case DTOActivitySubject.VVDataSource.RestoreWizard:
+                    return "R";
+                case DTOActivitySubject.VVDataSource.PartnerImplementation:
+                    return "P";
+                case DTOActivitySubject.VVDataSource.YearTransfer:
+                    return "T";
+                default:
+                    throw new Exception("Invalid value: " + value.ToString());
+            }
         }
     }
 }

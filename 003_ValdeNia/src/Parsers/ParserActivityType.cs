@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using FennoVia;
@@ -104,18 +105,60 @@ namespace ValdeNia.Parsers
             return ret;
         }
 
-        /// <summary>The one-letter codes of the data sources, in the order of VVDataSource.</summary>
-        private const string DataSourceCodes = "NIUMOARPT";
+        public DTOActivityType.VVDataSource? VVDataSourceToEnum(string value)
+        {
+            if (value == null) return null;
+            switch (value)
+            {
+                case "N":
+                    return DTOActivityType.VVDataSource.Unknown;
+                case "I":
+                    return DTOActivityType.VVDataSource.Interface;
+                case "U":
+                    return DTOActivityType.VVDataSource.Update;
+                case "M":
+                    return DTOActivityType.VVDataSource.Import;
+                case "O":
+                    return DTOActivityType.VVDataSource.DIAPI;
+                case "A":
+                    return DTOActivityType.VVDataSource.DocGenerationWizard;
+                case "R":
+                    return DTOActivityType.VVDataSource.RestoreWizard;
+                case "P":
+                    return DTOActivityType.VVDataSource.PartnerImplementation;
+                case "T":
+                    return DTOActivityType.VVDataSource.YearTransfer;
+                default:
+                    throw new Exception("Invalid value: " + value);
+            }
+        }
 
         public string VVDataSourceToString(DTOActivityType.VVDataSource? value)
         {
-            return value.HasValue ? DataSourceCodes.Substring((int)value.Value, 1) : null;
-        }
-
-        public DTOActivityType.VVDataSource? VVDataSourceToEnum(string value)
-        {
-            int index = string.IsNullOrEmpty(value) ? -1 : DataSourceCodes.IndexOf(value);
-            return index < 0 ? (DTOActivityType.VVDataSource?)null : (DTOActivityType.VVDataSource)index;
+            if (value == null) return null;
+            switch (value)
+            {
+                case DTOActivityType.VVDataSource.Unknown:
+                    return "N";
+                case DTOActivityType.VVDataSource.Interface:
+                    return "I";
+                case DTOActivityType.VVDataSource.Update:
+                    return "U";
+                case DTOActivityType.VVDataSource.Import:
+                    return "M";
+                case DTOActivityType.VVDataSource.DIAPI:
+                    return "O";
+                case DTOActivityType.VVDataSource.DocGenerationWizard:
+                    return "A";
+                case DTOActivityType.VVDataSource.RestoreWizard:
+                    return "R";
+                case DTOActivityType.VVDataSource.PartnerImplementation:
+                    return "P";
+                case DTOActivityType.VVDataSource.YearTransfer:
+                    return "T";
+                default:
+                    throw new Exception("Invalid value: " + value.ToString());
+            }
         }
     }
 }
