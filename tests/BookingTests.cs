@@ -21,7 +21,7 @@ namespace Tests
 
         public BookingTests(BookingData data) { this.data = data; bl = data.BL; }
 
-        private object Sql(string sql) { return CompanyDb.Sql(data.Entry, sql); }
+        private object Sql(string sql, params object[] values) { return CompanyDb.Sql(data.Entry, sql, values); }
 
         private static Job NewJob(int employee, string resourceID, int hour, int minute = 0, JobTypes type = JobTypes.NotStarted)
         {
@@ -39,7 +39,7 @@ namespace Tests
             return next;
         }
 
-        private string Activity(int id, string column) { return Convert.ToString(Sql("SELECT \"" + column + "\" FROM \"OCLG\" WHERE \"ClgCode\" = " + id), System.Globalization.CultureInfo.InvariantCulture); }
+        private string Activity(int id, string column) { return Convert.ToString(Sql("SELECT \"" + column + "\" FROM \"OCLG\" WHERE \"ClgCode\" = ?", id), System.Globalization.CultureInfo.InvariantCulture); }
 
         [Fact]
         public void StartingAJobAndASetupWritesTheirActivities()
@@ -48,7 +48,7 @@ namespace Tests
             Assert.Equal("1", Activity(job.ID, "U_BXPStatus"));
             Assert.Equal("1", Activity(job.ID, "U_BXPSubjectType"));
             Assert.Equal("800", Activity(job.ID, "BeginTime"));
-            Assert.StartsWith("Started by BXMobileWorker", Activity(job.ID, "Notes"));
+            Assert.StartsWith("Started by " + CompanyDb.Module, Activity(job.ID, "Notes"));
             Assert.True(bl.IsJobAlreadyStarted(null, "1-1", 10, null, 0).Value);
             Assert.Equal("booked", bl.GetJobByCode(null, job.ID).Comment);
 
@@ -76,12 +76,12 @@ namespace Tests
             Assert.Equal("3", Activity(job.ID, "U_BXPStatus"));
             Assert.Equal("60.000000", Activity(job.ID, "U_BXPMinutes"));
             Assert.Equal("2.000000", Activity(job.ID, "U_BXPProductQty"));
-            Assert.Equal(2L, Convert.ToInt64(Sql("SELECT COUNT(*) FROM \"OIGE\" WHERE \"U_BXPLnkAct\" = " + job.ID)));
+            Assert.Equal(2L, Convert.ToInt64(Sql("SELECT COUNT(*) FROM \"OIGE\" WHERE \"U_BXPLnkAct\" = ?", job.ID)));
             Assert.Equal(2L, Convert.ToInt64(Sql("SELECT COUNT(*) FROM \"OIGN\" WHERE \"U_BXPEmpID\" = 11")));
             string newLine = Convert.ToString(Sql("SELECT \"LineNum\" FROM \"WOR1\" WHERE \"DocEntry\" = 1 AND \"ItemCode\" = 'M300' AND \"IssueType\" = 'M' AND \"LineNum\" > 4"));
-            Assert.Equal("1", Convert.ToString(Sql("SELECT \"VisOrder\" FROM \"WOR1\" WHERE \"DocEntry\" = 1 AND \"LineNum\" = " + newLine)));
+            Assert.Equal("1", Convert.ToString(Sql("SELECT \"VisOrder\" FROM \"WOR1\" WHERE \"DocEntry\" = 1 AND \"LineNum\" = ?", int.Parse(newLine))));
             Assert.Equal("2", Convert.ToString(Sql("SELECT \"VisOrder\" FROM \"WOR1\" WHERE \"DocEntry\" = 1 AND \"LineNum\" = 1")));
-            Assert.Equal(3.0m, Convert.ToDecimal(Sql("SELECT SUM(I.\"Quantity\") FROM \"IGE1\" I JOIN \"OIGE\" D ON D.\"DocEntry\" = I.\"DocEntry\" WHERE D.\"U_BXPLnkAct\" = " + job.ID + " AND I.\"BaseLine\" = 0")));
+            Assert.Equal(3.0m, Convert.ToDecimal(Sql("SELECT SUM(I.\"Quantity\") FROM \"IGE1\" I JOIN \"OIGE\" D ON D.\"DocEntry\" = I.\"DocEntry\" WHERE D.\"U_BXPLnkAct\" = ? AND I.\"BaseLine\" = 0", job.ID)));
             Assert.Equal(newLine, Convert.ToString(Sql("SELECT I.\"BaseLine\" FROM \"SRI1\" S JOIN \"IGE1\" I ON I.\"DocEntry\" = S.\"BaseEntry\" AND I.\"LineNum\" = S.\"BaseLinNum\" WHERE S.\"BaseType\" = 60 AND S.\"SysSerial\" = 1")));
             Assert.Equal(3.0m, Convert.ToDecimal(Sql("SELECT \"Quantity\" FROM \"IBT1\" WHERE \"BaseType\" = 60 AND \"BatchNum\" = 'B1'")));
             Assert.Equal(2L, Convert.ToInt64(Sql("SELECT COUNT(*) FROM \"SRI1\" WHERE \"BaseType\" = 59 AND \"IntrSerial\" LIKE 'PS-%'")));

@@ -32,8 +32,12 @@ namespace Tests
                                        Active = true, SQLUser = "b1user", SQLPassword = "b1pass", Language = "ln_English", SQLVersion = DatabaseVersion.HANADB };
         }
 
-        /// <summary>Runs SQL on the company database outside the program (test data and checks).</summary>
-        public static object Sql(DatabaseEntry entry, string sql)
+        /// <summary>The module's name, as the business logic gives it.</summary>
+        public static readonly string Module = new ValdeNia.BusinessLogic().ModuleName;
+
+        /// <summary>Runs SQL on the company database outside the program (test data and checks),
+        /// the values given as its ODBC parameters (?).</summary>
+        public static object Sql(DatabaseEntry entry, string sql, params object[] values)
         {
             using (var c = new OdbcConnection(LWConnectionParams.FromDatabaseEntry(entry, "Tests").ConnectionString))
             {
@@ -41,6 +45,7 @@ namespace Tests
                 using (var command = c.CreateCommand())
                 {
                     command.CommandText = sql;
+                    foreach (object value in values) command.Parameters.Add(new OdbcParameter { Value = value });
                     return command.ExecuteScalar();
                 }
             }

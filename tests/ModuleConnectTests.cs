@@ -19,11 +19,11 @@ namespace Tests
 
             BusinessLogic bl = BLDispatcher.GetBL("VNSETUP");
             Assert.NotNull(bl.ActivityDescriptors);
-            Assert.Equal(1114L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT \"U_Version\" FROM \"@BXPVERSIONS\" WHERE \"Code\" = 'BXMobileWorker'")));
+            Assert.Equal(1114L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT \"U_Version\" FROM \"@BXPVERSIONS\" WHERE \"Code\" = ?", CompanyDb.Module)));
             Assert.Equal("BXPMWBOOKCONF", CompanyDb.Sql(entry, "SELECT \"TableName\" FROM \"OUTB\" WHERE \"TableName\" = 'BXPMWBOOKCONF'"));
             Assert.True(Convert.ToInt32(CompanyDb.Sql(entry, "SELECT COUNT(*) FROM \"CUFD\" WHERE \"TableID\" = 'OCLG' AND \"AliasID\" LIKE 'BXP%'")) >= 30);
             Assert.Equal(0L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT COUNT(*) FROM \"CUFD\" WHERE \"TableID\" = 'OCLG' AND \"AliasID\" NOT LIKE 'BXP%'")));
-            Assert.Equal(6L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT COUNT(*) FROM \"OUQR\" Q JOIN \"OQCN\" C ON C.\"CategoryId\" = Q.\"QCategory\" WHERE C.\"CatName\" = 'BXMobileWorker' AND Q.\"QName\" LIKE 'BXMobileWorker\\_%'")));
+            Assert.Equal(6L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT COUNT(*) FROM \"OUQR\" Q JOIN \"OQCN\" C ON C.\"CategoryId\" = Q.\"QCategory\" WHERE C.\"CatName\" = ? AND Q.\"QName\" LIKE ?", CompanyDb.Module, CompanyDb.Module + "\\_%")));
             Assert.Equal(3L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT COUNT(*) FROM \"CSHS\" S JOIN \"OUQR\" Q ON Q.\"IntrnalKey\" = S.\"QueryId\" WHERE S.\"FormID\" = '651'")));
             Assert.Equal(1L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT COUNT(*) FROM \"@BXPMWBOOKCONF\"")));
 

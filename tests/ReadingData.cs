@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using FennoVia;
 using ValdeNia;
 
@@ -43,13 +44,13 @@ namespace Tests
             // Activities (their U_ fields exist once the module is set up): 1 a started job of
             // employee 7 on 1-1, 2 a started setup of employee 8 on 1-1, 3 a started labour job of
             // employee 8 on 1-4, 4 a closed job of employee 7 on 1-1.
-            string today = DateTime.Today.ToString("yyyy-MM-dd");
             CompanyDb.Sql(Entry, "INSERT INTO \"OCLG\" (\"ClgCode\", \"Action\", \"AttendEmpl\", \"DocEntry\", \"DocType\", \"Recontact\", \"BeginTime\", \"endDate\", \"ENDTime\", \"Closed\", \"Details\", " +
                 "\"U_BXPLineNum\", \"U_BXPStatus\", \"U_BXPSubjectType\", \"U_BXPMWActType\", \"U_BXPMinutes\", \"U_BXPLabEmpNo\", \"U_BXPLstBDt\", \"U_BXPLstBTm\") VALUES " +
-                "(1, 'T', 7, '1', '202', '" + today + "', 800, '" + today + "', 830, 'N', 'first job', 1, 1, 1, 'Y', 30, NULL, '" + today + "', 830), " +
-                "(2, 'T', 8, '1', '202', '" + today + "', 700, '" + today + "', 715, 'N', 'setup', 1, 1, 2, 'Y', 15, NULL, '" + today + "', 715), " +
-                "(3, 'T', 8, '1', '202', '" + today + "', 900, '" + today + "', 900, 'N', 'labour', 4, 1, 1, 'Y', 0, 8, '" + today + "', 900), " +
-                "(4, 'T', 7, '1', '202', '" + today + "', 600, '" + today + "', 610, 'Y', 'old job', 1, 2, 1, 'Y', 10, NULL, '" + today + "', 610)");
+                "(1, 'T', 7, '1', '202', ?, 800, ?, 830, 'N', 'first job', 1, 1, 1, 'Y', 30, NULL, ?, 830), " +
+                "(2, 'T', 8, '1', '202', ?, 700, ?, 715, 'N', 'setup', 1, 1, 2, 'Y', 15, NULL, ?, 715), " +
+                "(3, 'T', 8, '1', '202', ?, 900, ?, 900, 'N', 'labour', 4, 1, 1, 'Y', 0, 8, ?, 900), " +
+                "(4, 'T', 7, '1', '202', ?, 600, ?, 610, 'Y', 'old job', 1, 2, 1, 'Y', 10, NULL, ?, 610)",
+                Enumerable.Repeat<object>(DateTime.Today, 12).ToArray());
         }
     }
 }

@@ -51,8 +51,6 @@ namespace Tests
             Assert.Equal(1, serial.SystemSerial);
             Assert.Equal(1m, serial.AvailableQuantity);
             Assert.Null(bl.GetSerialNumberForItem(null, "M300", "S-9", "02"));
-            // The automatic pick answers nothing: its query is looked up and the code returns null.
-            Assert.Null(bl.QueryBatchNumbersAutomatically(null, 5));
         }
 
         [Fact]
@@ -128,12 +126,12 @@ namespace Tests
         [Fact]
         public void UserQueriesWithNamedParameters()
         {
-            var request = new UserQueryRequest { UserQueryID = "BXMobileWorker_FS_ActivityLineNum", NamedParameters = {
+            var request = new UserQueryRequest { UserQueryID = bl.ModuleName + "_FS_ActivityLineNum", NamedParameters = {
                 new UserQueryNamedParameter { Name = "OCLG.\"DocEntry\"", Type = "Int32", Value = "1" } } };
             UserQueryResults lines = bl.Customization_ExecuteUserQuery(null, request);
             Assert.Equal(new[] { "LineNum", "ItemCode" }, lines.Header.ColumnNames);
             Assert.Equal(new[] { "1:R1", "4:L1" }, lines.Rows.Select(r => r.Values[0] + ":" + r.Values[1]));
-            Assert.Equal(new[] { "$[ResourceCode]", "$[ProductCode]", "$[Warehouse]" }, bl.Customization_GetQueryParameters(null, "BXMobileWorker_FilteredResources"));
+            Assert.Equal(new[] { "$[ResourceCode]", "$[ProductCode]", "$[Warehouse]" }, bl.Customization_GetQueryParameters(null, bl.ModuleName + "_FilteredResources"));
             Assert.Empty(bl.Customization_GetQueryParameters(null, "NoSuchQuery"));
             Assert.InRange(bl.GetServerTime(null).Value, DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
         }

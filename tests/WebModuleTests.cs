@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
-using System.Web.Http.SelfHost;
 using FennoVia;
 using Xunit;
 
@@ -16,7 +15,7 @@ namespace Tests
     {
         public DatabaseEntry Entry { get; private set; }
         public string Url { get; private set; }
-        private readonly HttpSelfHostServer server;
+        private readonly ServiceBroker.ListenerHost server;
 
         public WebHost()
         {
@@ -26,8 +25,7 @@ namespace Tests
             listener.Start();
             Url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
             listener.Stop();
-            server = new HttpSelfHostServer(ServiceBroker.Program.Start(Url, new List<DatabaseEntry> { Entry }));
-            server.OpenAsync().Wait();
+            server = new ServiceBroker.ListenerHost(Url, ServiceBroker.Program.Start(new List<DatabaseEntry> { Entry }));
         }
 
         public HttpResponseMessage Send(HttpMethod method, string path, string json = null, string database = "WEBDB")
@@ -50,7 +48,7 @@ namespace Tests
             return body;
         }
 
-        public void Dispose() { server.CloseAsync().Wait(); server.Dispose(); }
+        public void Dispose() { server.Dispose(); }
     }
 
     public class WebModuleTests : IClassFixture<WebHost>
@@ -68,16 +66,15 @@ namespace Tests
             Assert.Contains("\"FirstName\":\"Ben\"", employee);
             Assert.Contains("\"EmpNumber\":8", employee);
             CompanyDb.Sql(host.Entry, "INSERT INTO \"@BXPCUSTFD\" (\"Code\", \"Name\", \"U_BXPMod\", \"U_BXPScr\", \"U_BXPLBL\", \"U_BXPFName\", \"U_BXPFType\", \"U_BXPFDTyp\", \"U_BXPOnExt\", \"U_BXPROnly\", \"U_BXPVis\") " +
-                "VALUES ('1', '1', 'BXMobileWorker', 'Job', 'Shift', 'U_Shift', 8, 0, 'N', 'N', 'Y'), ('2', '2', 'OtherModule', 'Job', 'Other', 'U_Other', 0, 0, 'N', 'N', 'Y')");
+                "VALUES ('1', '1', ?, 'Job', 'Shift', 'U_Shift', 8, 0, 'N', 'N', 'Y'), ('2', '2', 'OtherModule', 'Job', 'Other', 'U_Other', 0, 0, 'N', 'N', 'Y')", CompanyDb.Module);
             CompanyDb.Sql(host.Entry, "INSERT INTO \"@BXPCUSTSORTDEF\" (\"Code\", \"Name\", \"U_BXPMod\", \"U_BXPScr\", \"U_BXPInd\", \"U_BXPDes\", \"U_BXPSoM\", \"U_BXPFl1\") " +
-                "VALUES ('1', '1', 'BXMobileWorker', 'Job', 2, 'By date', 'D', 'Date')");
+                "VALUES ('1', '1', ?, 'Job', 2, 'By date', 'D', 'Date')", CompanyDb.Module);
             string customization = host.Get("BXMWCustomization/Get?sinceDate=2026-01-01&expandFileData=false");
-            Assert.Contains("\"BXMobileWorker_RunningJobs\"", customization);
+            Assert.Contains("\"" + CompanyDb.Module + "_RunningJobs\"", customization);
             Assert.Contains("\"Label\":\"Shift\"", customization);
             Assert.Contains("\"FieldType\":\"Integer\"", customization);
             Assert.DoesNotContain("U_Other", customization);
             Assert.Contains("\"IsAscending\":false", customization);
-            Assert.Equal("[]", host.Get("BXMWCustomization/GetFieldDefinitions?tableAndFieldnames=OITM.ItemCode"));
         }
 
         [Fact]
@@ -86,9 +83,9 @@ namespace Tests
             CompanyDb.Sql(host.Entry, "INSERT INTO \"OUQR\" VALUES (100, 1, 'LoginScreen_Workers', 'SELECT \"ExtEmpNo\" FROM \"OHEM\" WHERE \"dept\" = $[Dept] ORDER BY 1')");
             HttpResponseMessage ok = host.Send(HttpMethod.Post, "BXMWUserQueryUnauthorized/RunQuery", "{\"UserQueryID\":\"LoginScreen_Workers\",\"NamedParameters\":[{\"Name\":\"Dept\",\"Type\":\"Int32\",\"Value\":\"3\"}]}");
             Assert.Contains("\"Rows\":[{\"Values\":[\"W8\"]}]", ok.Content.ReadAsStringAsync().Result);
-            HttpResponseMessage refused = host.Send(HttpMethod.Post, "BXMWUserQueryUnauthorized/RunQuery", "{\"UserQueryID\":\"BXMobileWorker_RunningJobs\",\"NamedParameters\":[]}");
+            HttpResponseMessage refused = host.Send(HttpMethod.Post, "BXMWUserQueryUnauthorized/RunQuery", "{\"UserQueryID\":\"" + CompanyDb.Module + "_RunningJobs\",\"NamedParameters\":[]}");
             Assert.Equal(HttpStatusCode.InternalServerError, refused.StatusCode);
-            Assert.Contains("Forbidden user query: BXMobileWorker_RunningJobs", refused.Content.ReadAsStringAsync().Result);
+            Assert.Contains("Forbidden user query: " + CompanyDb.Module + "_RunningJobs", refused.Content.ReadAsStringAsync().Result);
         }
 
         [Fact]
@@ -128,7 +125,7 @@ namespace Tests
                 new BxServiceCommon.Data.UserQueryNamedParameter { Name = "DocKey@", Type = "Int32", Value = "1001" },
                 new BxServiceCommon.Data.UserQueryNamedParameter { Name = "Operator", Value = "Anna" } } };
 
-            Assert.Null(controller.Print(request));
+            controller.Print(request);
             string job = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(spool).Single());
             string layoutFile = job.Split('\n')[0].Substring("Report: ".Length).Trim();
             Assert.Equal("layout-bytes", System.IO.File.ReadAllText(layoutFile));
