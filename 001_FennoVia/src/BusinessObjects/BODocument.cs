@@ -120,7 +120,7 @@ namespace FennoVia.BusinessObjects
 
       // The return value is ignored: if no layout has that code, no file is written and
       // report.Load then fails.
-      SaveBlob(tr, outFile, printingRequest.LayoutName);
+      SaveBlob(tr, outFile, layoutCode);
 
       var report = new ReportDocument();
       report.Load(outFile);
