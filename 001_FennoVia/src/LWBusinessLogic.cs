@@ -784,13 +784,21 @@ namespace FennoVia
         /// </summary>
         public LWSBOTransaction StartSBOTransaction()
         {
-            double secondsDiff = (DateTime.Now - SBOConnectionTimeStamp).TotalSeconds;
-
-            if (SBOReconnectionInSeconds < secondsDiff)
+            SBOtransactionSemaphore.WaitOne();
+            try
             {
-                Disconnect();
+                double secondsDiff = (DateTime.Now - SBOConnectionTimeStamp).TotalSeconds;
 
-                ConnectToCompany();
+                if (SBOReconnectionInSeconds < secondsDiff)
+                {
+                    Disconnect();
+
+                    ConnectToCompany();
+                }
+            }
+            finally
+            {
+                SBOtransactionSemaphore.Release();
             }
 
             // All SBO transactions share one semaphore with a count of 1, so only one runs at a
