@@ -5,7 +5,7 @@ using System.Linq;
 namespace FennoVia
 {
     /// <summary>
-    /// Builds a SELECT over a head table plus joined or comma-listed tables, with optional
+    /// Builds a SELECT over a head table plus joined or cross-joined tables, with optional
     /// aggregate columns, DISTINCT, TOP and SQL Server paging.
     /// </summary>
     public class LWComplexQueryBuilder<T> : ILWQueryBuilder<T> where T: LWDataTransferObject
@@ -37,10 +37,11 @@ namespace FennoVia
             }
         }
         /// <summary>
-        /// Keyed by alias, so the SQL lists the tables and columns in alias sort order, not in the
-        /// order they were added. "T10" sorts before "T2".
+        /// Keyed by alias; the SQL lists the tables and columns in the order they were added, kept
+        /// in ParserOrder, not in alias sort order. "T10" sorts before "T2".
         /// </summary>
         SortedList<String, LWParserExtension> Parsers { get; set; }
+        private List<String> ParserOrder = new List<String>();
         public LWComplexQueryBuilder(LWParser<T> parser, LWColumn[] columns = null, String tableAlias = null, bool distinct = false, int top = -1, int offset = -1, int limit = -1)
         {
             this.Where = new LWWhereBuilder(this);
@@ -69,6 +70,7 @@ namespace FennoVia
             // A duplicate alias throws from SortedList.Add.
             Parsers.Add(tableAlias,
                 new LWParserExtension(parser, columns, tableAlias, joinType, joinExpression));
+            ParserOrder.Add(tableAlias);
             // Joined tables need at least one pair. Any pair side with a missing alias is resolved
             // against the tables already added, including this one.
             if ((joinType == LWParserJoinTypeExtended.Inner) || (joinType == LWParserJoinTypeExtended.LeftOuter))
@@ -127,17 +129,17 @@ namespace FennoVia
                 String columnList = "";
                 String tableList = "";
                 String innerJoin = "";
-                foreach (LWParserExtension parser in Parsers.Values)
+                foreach (LWParserExtension parser in ParserOrder.Select(a => Parsers[a]))
                 {
                     foreach (LWColumn column in parser.Columns)
                     {
                         columnList += ((String.IsNullOrEmpty(columnList)) ? "" : ", ") + LWUtility.DBColumnName(column, parser.TableAlias);
                     }
-                    // Head and None tables are comma-separated in FROM, and all JOIN clauses
+                    // Head and None tables are cross joined in FROM, and all JOIN clauses
                     // follow them, regardless of the order in which tables were added.
                     if ((parser.JoinType == LWParserJoinTypeExtended.Head) || (parser.JoinType == LWParserJoinTypeExtended.None))
                     {
-                        tableList += ((String.IsNullOrEmpty(tableList)) ? "" : ", ") + LWUtility.DBTableName(parser.Parser.Table, parser.TableAlias);
+                        tableList += ((String.IsNullOrEmpty(tableList)) ? "" : Environment.NewLine + "CROSS JOIN ") + LWUtility.DBTableName(parser.Parser.Table, parser.TableAlias);
                     }
                     else if (parser.JoinType == LWParserJoinTypeExtended.Inner)
                     {
@@ -164,12 +166,12 @@ namespace FennoVia
                     result += Environment.NewLine + "ORDER BY" + Environment.NewLine + "\t" + orderBy;
                 else
                     if (!LWUtility.IsHana)
-                        if (this.Offset > 0)
+                        if (this.Offset > 0 || (this.Offset == 0 && this.Limit > 0))
                             result += Environment.NewLine + "ORDER BY 1";
-                // On HANA, Offset and Limit produce no SQL at all. On SQL Server, Limit takes
-                // effect only together with a positive Offset.
+                // On HANA, Offset and Limit produce no SQL at all. On SQL Server, paging is written
+                // for a positive Offset, or for Offset 0 with a positive Limit.
                 if (!LWUtility.IsHana)
-                    if (this.Offset > 0)
+                    if (this.Offset > 0 || (this.Offset == 0 && this.Limit > 0))
                     {
                         result += Environment.NewLine + "\tOFFSET " + Offset.ToString() + " ROWS";
                         if (this.Limit > 0)
