@@ -35,7 +35,15 @@ namespace FennoVia
 		    SBOCompany = sboCompany;
             SBOTransactionSemaphore = sboTransactionSemaphore;
             SBOTransactionSemaphore.WaitOne();
-			SBOCompany.StartTransaction();
+			try
+			{
+				SBOCompany.StartTransaction();
+			}
+			catch
+			{
+				SBOTransactionSemaphore.Release();
+				throw;
+			}
 		}
 
 		public void Rollback()
