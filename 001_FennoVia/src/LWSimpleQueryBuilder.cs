@@ -73,13 +73,13 @@ namespace FennoVia
 				string orderByPart = OrderBy.Text;
 				if (!String.IsNullOrEmpty(orderByPart))
 					text += Environment.NewLine + "ORDER BY" + Environment.NewLine + "\t" + orderByPart;
-				else if (!LWUtility.IsHana && Offset > 0)
+				else if (!LWUtility.IsHana && (Offset > 0 || (Offset == 0 && Limit > 0)))
 					text += Environment.NewLine + "ORDER BY 1";
 
-				// HANA ignores Offset and Limit, and Limit without a positive Offset adds nothing
+				// HANA ignores Offset and Limit, and Limit with an unused Offset adds nothing
 				// on either dialect. Offset 20 with Limit 10 gives "OFFSET 20 ROWS" followed by
 				// "FETCH NEXT 10 ROWS ONLY".
-				if (!LWUtility.IsHana && Offset > 0)
+				if (!LWUtility.IsHana && (Offset > 0 || (Offset == 0 && Limit > 0)))
 				{
 					text += Environment.NewLine + "\tOFFSET " + Offset.ToString() + " ROWS";
 					if (Limit > 0)
