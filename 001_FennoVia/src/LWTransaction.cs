@@ -83,8 +83,15 @@ namespace FennoVia
 			{
 				if (IsInTransaction)
 				{
-					this.Rollback();
-					ex = new Exception("Connection is not closed");
+					try
+					{
+						this.Rollback();
+						ex = new Exception("Connection is not closed");
+					}
+					catch (Exception rollbackEx)
+					{
+						ex = new Exception("Connection is not closed", rollbackEx);
+					}
 				}
 
 				Transaction.Dispose();
