@@ -124,8 +124,8 @@ namespace FennoVia
             // The time part is dropped and only yyyyMMdd is kept. On SQL Server, style 112 parses
             // exactly that layout, giving midnight of that day.
             if (IsHana)
-                return "'" + val.ToString("yyyyMMdd") + "'";
-            return "CONVERT(DATETIME,'" + val.ToString("yyyyMMdd") + "', 112)";
+                return "'" + val.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
+            return "CONVERT(DATETIME,'" + val.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "', 112)";
         }
 
 		/// <summary>
