@@ -27,10 +27,13 @@ namespace ValdeNia.BusinessObjects {
 			if (!hasLine)
 				return -1;
 			using (LWDIObject<SAPbobsCOM.Documents> doc = GetDIObject()) {
-				Int32 lineNum = 1;
 				Boolean didAdd = false;
 				foreach (JobMaterial mat in job.Materials) {
 					if (mat.Quantity > 0) {
+						// A new line is opened only before each material after the first one added.
+						if (didAdd) {
+							doc.Object.Lines.Add();
+						}
 						didAdd = true;
 						// Base type 202 ties each line to the production order, so the order line
 						// supplies item and unit.
@@ -67,14 +70,7 @@ namespace ValdeNia.BusinessObjects {
 								}
 							}
 						}
-						// lineNum counts all materials, skipped ones included, so no Add follows
-						// the last material. A skipped material at the end still leaves one empty
-						// line after the last posted one.
-						if (lineNum != job.Materials.Count) {
-							doc.Object.Lines.Add();
-						}
 					}
-					lineNum++;
 				}
 				if (didAdd) {
 					var comment = BL.BookingConfig.Get(tr).Remark;
