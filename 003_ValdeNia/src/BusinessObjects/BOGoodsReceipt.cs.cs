@@ -79,12 +79,13 @@ namespace ValdeNia.BusinessObjects {
 			}
 			if (job.ByProducts.Count > 0) {
 				using (LWDIObject<SAPbobsCOM.Documents> doc = GetDIObject()) {
-					// Starts at 0, unlike the counter at 1, so Lines.Add also runs after
-					// the last by-product.
-					var lineNum = 0;
 					var didAdd = false;
 					foreach (JobProduct prod in job.ByProducts) {
 						if (prod.CompletedQuantity > 0) {
+							// A new line is opened only before each by-product after the first one added.
+							if (didAdd) {
+								doc.Object.Lines.Add();
+							}
 							didAdd = true;
 							doc.Object.Lines.BaseType = 202;
 							doc.Object.Lines.BaseEntry = job.ProductionOrderDocEntry;
@@ -116,13 +117,7 @@ namespace ValdeNia.BusinessObjects {
 									}
 								}
 							}
-							// The comparison is true for every by-product, because the counter is
-							// still below Count when it is checked.
-							if (lineNum != job.ByProducts.Count) {
-								doc.Object.Lines.Add();
-							}
 						}
-						lineNum++;
 					}
 					if (didAdd) {
 						var comment = BL.BookingConfig.Get(tr).Remark;
