@@ -66,7 +66,8 @@ namespace Tests
             partial.Materials = new List<JobMaterial> {
                 new JobMaterial { ItemCode = "M200", LineNum = 0, Quantity = 3, WarehouseCode = "01", SerialBatchNumbers = new List<JobSerialBatch> { new JobSerialBatch { SerialBatchNumber = "B1", Quantity = 3 } } },
                 new JobMaterial { ItemCode = "M300", IsNew = true, Quantity = 1, WarehouseCode = "02",
-                    SerialBatchNumbers = new List<JobSerialBatch> { new JobSerialBatch { SerialBatchNumber = "S-1", IsSerial = true, SystemSerial = 1, Quantity = 1 } } } };
+                    SerialBatchNumbers = new List<JobSerialBatch> { new JobSerialBatch { SerialBatchNumber = "S-1", IsSerial = true, SystemSerial = 1, Quantity = 1 } } },
+                new JobMaterial { ItemCode = "M300", LineNum = 2, Quantity = 0, WarehouseCode = "02", SerialBatchNumbers = new List<JobSerialBatch>() } };
             partial.MainProduct = new JobProduct { ProductCode = "P100", CompletedQuantity = 2, SerialBatchNumbers = new List<JobSerialBatch> {
                 new JobSerialBatch { SerialBatchNumber = "PS-1", IsSerial = true, SystemSerial = 21, Quantity = 1 }, new JobSerialBatch { SerialBatchNumber = "PS-2", IsSerial = true, SystemSerial = 22, Quantity = 1 } } };
             partial.ByProducts = new List<JobProduct> { new JobProduct { ProductCode = "P200", LineNum = 3, CompletedQuantity = 0.5m,

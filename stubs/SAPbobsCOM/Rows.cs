@@ -312,12 +312,15 @@ namespace SAPbobsCOM
         public string Comments { get { return Get<string>("Comments"); } set { this["Comments"] = value; } }
         public DateTime DocDate { get { return Get<DateTime>("DocDate"); } set { this["DocDate"] = value.Date; } }
 
-        /// <summary>Writes the header, its lines and their serial and batch rows. A line based on a
-        /// production order (202) needs the order released and its base line there.</summary>
+        /// <summary>Writes the header, its lines and their serial and batch rows. A line opened by
+        /// Lines.Add must have values, and a line based on a production order (202) needs the order
+        /// released and its base line there.</summary>
         public int Add()
         {
             return Try(() =>
             {
+                if (Lines.Rows.Skip(1).Any(l => !l.IsChanged))
+                    throw new InvalidOperationException("A document line has no values");
                 foreach (var line in Lines.Written.Where(l => l.Get<int>("BaseType") == 202))
                 {
                     object baseEntry = line["BaseEntry"], baseLine = line["BaseLine"];
