@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Threading.Tasks;
 using FennoVia;
 using Xunit;
 
@@ -72,6 +73,9 @@ namespace Tests
             Assert.Throws<Exception>(() => { using (LWTransaction tr = bl.StartTransaction()) bl.ModuleVersion.SetVersion(tr, "Open", 1); });
             Assert.Equal(0L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT COUNT(*) FROM \"@BXPVERSIONS\" WHERE \"Code\" = 'Open'")));
             bl.Disconnect();
+            // A transaction that can't start gives its turn back: the next one fails too, not waits.
+            for (int i = 0; i < 2; i++)
+                Assert.True(Task.Run(() => Assert.ThrowsAny<Exception>(() => bl.StartSBOTransaction())).Wait(10000));
         }
 
         [Fact]
