@@ -310,7 +310,7 @@ namespace ValdeNia.BusinessObjects
                 activity.Object.DocEntry = job.ProductionOrderDocEntry.ToString();
                 // DocTypeEx must be set right after DocEntry, before status and handler, or BO
                 // validation rejects the activity.
-                activity.Object.DocTypeEx = "202"; // Added for BO Validation (must have selected linked document before setting status and business partner)
+                activity.Object.DocTypeEx = C.ACTIVITY__LINKEDDOCUMENT__PRODUCTIONORDER; // Added for BO Validation (must have selected linked document before setting status and business partner)
                 activity.Object.DurationType = BoDurations.du_Seconds;
 
                 // A linked SAP user takes precedence as the handler. Otherwise the activity is
@@ -868,7 +868,7 @@ namespace ValdeNia.BusinessObjects
                 activity.Object.ActivityDate = job.Date;
                 activity.Object.ActivityTime = job.Date + job.Time;
                 activity.Object.DocEntry = job.ProductionOrderDocEntry.ToString();
-                activity.Object.DocTypeEx = "202";
+                activity.Object.DocTypeEx = C.ACTIVITY__LINKEDDOCUMENT__PRODUCTIONORDER;
 
                 int userId = GetUserIdForEmployee(tr, job.EmployeeID);
                 if (userId > 0) activity.Object.HandledBy = userId;

@@ -37,7 +37,7 @@ namespace ValdeNia.BusinessObjects {
 						didAdd = true;
 						// Base type 202 ties each line to the production order, so the order line
 						// supplies item and unit.
-						doc.Object.Lines.BaseType = 202;
+						doc.Object.Lines.BaseType = (int)SAPbobsCOM.BoObjectTypes.oProductionOrders;
 						doc.Object.Lines.BaseEntry = job.ProductionOrderDocEntry;
 						doc.Object.Lines.BaseLine = mat.LineNum;
 						doc.Object.Lines.Quantity = Convert.ToDouble(mat.Quantity);
@@ -96,7 +96,7 @@ namespace ValdeNia.BusinessObjects {
 				return -1;
 			}
 			using (LWDIObject<SAPbobsCOM.Documents> doc = GetDIObject()) {
-				doc.Object.Lines.BaseType = 202;
+				doc.Object.Lines.BaseType = (int)SAPbobsCOM.BoObjectTypes.oProductionOrders;
 				doc.Object.Lines.BaseEntry = job.ProductionOrderDocEntry;
 				doc.Object.Lines.Quantity = Convert.ToDouble(job.CompletedResourceQty);
 				doc.Object.Lines.BaseLine = job.ProductionOrderLineNum;
@@ -110,13 +110,13 @@ namespace ValdeNia.BusinessObjects {
 				doc.Object.UserFields.Fields.Item("U_BXPEmpID").Value = job.EmployeeID;
 				BL.HandleIfDIError(doc.Object.Add());
 				// The new issue's entry is 0 or less when nothing was added.
-				var temp = Convert.ToInt32(tr.SBOCompany.GetNewObjectKey());
+				var issueEntry = Convert.ToInt32(tr.SBOCompany.GetNewObjectKey());
 				// Sets this issue's DocEntry on any IGE22 rows still at DocEntry 0, LineNum 0 and
 				// StdCostNum 0; it runs in the same transaction right after the add.
-				if (temp > 0) tr.CreateCommand().ExecuteNonQuery(String.Format(
+				if (issueEntry > 0) tr.CreateCommand().ExecuteNonQuery(String.Format(
 @"UPDATE {0} SET ""{1}"" = {2} WHERE ""{1}"" = 0 AND ""{3}"" = 0 AND ""{4}"" = 0",
-"IGE22", "DocEntry", temp,"LineNum", GOODSISSUE__STDCOSTNUM));
-				return temp;
+"IGE22", "DocEntry", issueEntry,"LineNum", GOODSISSUE__STDCOSTNUM));
+				return issueEntry;
 			}
 		}
 		#region BL Accessor

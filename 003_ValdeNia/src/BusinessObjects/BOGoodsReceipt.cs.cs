@@ -22,7 +22,7 @@ namespace ValdeNia.BusinessObjects {
 				return -1;
 			}
 			using (LWDIObject<SAPbobsCOM.Documents> doc = GetDIObject()) {
-				doc.Object.Lines.BaseType = 202;
+				doc.Object.Lines.BaseType = (int)SAPbobsCOM.BoObjectTypes.oProductionOrders;
 				doc.Object.Lines.BaseEntry = job.ProductionOrderDocEntry;
 				// The quantity starts at 0 and is summed from the serial and batch rows, so it
 				// always matches them. Three serials give 3; batches of 2 and 5 give 7.
@@ -87,7 +87,7 @@ namespace ValdeNia.BusinessObjects {
 								doc.Object.Lines.Add();
 							}
 							didAdd = true;
-							doc.Object.Lines.BaseType = 202;
+							doc.Object.Lines.BaseType = (int)SAPbobsCOM.BoObjectTypes.oProductionOrders;
 							doc.Object.Lines.BaseEntry = job.ProductionOrderDocEntry;
 							doc.Object.Lines.BaseLine = prod.LineNum;
 							// Here the quantity comes from the completed quantity, not from the
