@@ -72,6 +72,17 @@ namespace Tests
             // Leaving a transaction open is an error: Dispose rolls it back and says so.
             Assert.Throws<Exception>(() => { using (LWTransaction tr = bl.StartTransaction()) bl.ModuleVersion.SetVersion(tr, "Open", 1); });
             Assert.Equal(0L, Convert.ToInt64(CompanyDb.Sql(entry, "SELECT COUNT(*) FROM \"@BXPVERSIONS\" WHERE \"Code\" = 'Open'")));
+            // Two transactions asking for the next key of one sequence at once get different keys.
+            using (LWTransaction tr = bl.StartTransaction()) { bl.KeySequence.GetNextKey(tr, "Seq"); tr.Commit(); }
+            using (LWTransaction tr = bl.StartTransaction())
+            {
+                string key = bl.KeySequence.GetNextKey(tr, "Seq");
+                Task<string> other = Task.Run(() => { using (LWTransaction tr2 = bl.StartTransaction()) { string k = bl.KeySequence.GetNextKey(tr2, "Seq"); tr2.Commit(); return k; } });
+                Thread.Sleep(1000);
+                tr.Commit();
+                Assert.Equal("0000000000000002", other.Result);
+                Assert.Equal("0000000000000001", key);
+            }
             bl.Disconnect();
             // A transaction that can't start gives its turn back: the next one fails too, not waits.
             for (int i = 0; i < 2; i++)

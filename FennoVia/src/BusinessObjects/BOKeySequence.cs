@@ -8,6 +8,9 @@ namespace FennoVia.BusinessObjects
 
         public string GetNextKey(ILWTransaction tr, string keyName = "DEFAULT", ulong blocks = 1)
         {
+            // The sequence rows are write-locked before the read, so a concurrent caller waits
+            // here until this transaction ends and then reads the advanced value, not the same one.
+            tr.CreateCommand().ExecuteNonQuery("UPDATE " + LWUtility.DBTableName(Parser.Table) + " SET " + LWUtility.DBColumnName(Parser.ColumnValue) + " = " + LWUtility.DBColumnName(Parser.ColumnValue));
             var data = GetByKey(tr, keyName);
             if (data == null)
             {
