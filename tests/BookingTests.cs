@@ -114,6 +114,18 @@ namespace Tests
                 Assert.Equal("5", Activity(job.ID, "CntctSbjct"));
                 Assert.Equal("2", Activity(job.ID, "U_BXPStatus"));
                 Assert.Equal("75.000000", Activity(job.ID, "U_BXPMinutes"));
+                // Completing a started job in simple work time mode updates its activity the same way.
+                Job started = bl.CreateOrUpdateJob(null, NewJob(11, "1-1", 7));
+                Job done = Next(started, JobTypes.SimpleCompleteYes, 9);
+                done.IsSimpleWorkTimeMode = true;
+                done.DateFrom = done.DateTo = DateTime.Today;
+                done.TimeFrom = new TimeSpan(7, 0, 0);
+                done.TimeTo = new TimeSpan(9, 0, 0);
+                done = bl.CreateOrUpdateJob(null, done);
+                Assert.Equal(started.ID, done.ID);
+                Assert.Equal("7", Activity(done.ID, "status"));
+                Assert.Equal("5", Activity(done.ID, "CntctSbjct"));
+                Assert.Equal("120.000000", Activity(done.ID, "U_BXPMinutes"));
             }
             finally
             {

@@ -55,6 +55,8 @@ namespace Tests
             Assert.Equal("SELECT [CatName] FROM [OQCN] ORDER BY 1 OFFSET 20 ROWS FETCH NEXT 10 ROWS ONLY", Flat(q.Text));
             Assert.Equal("SELECT [CatName] FROM [OQCN] ORDER BY 1 OFFSET 0 ROWS FETCH NEXT 10 ROWS ONLY",
                 Flat(new LWSimpleQueryBuilder<DTOQueryCategory>(parser, new[] { parser.ColumnCategoryName }, offset: 0, limit: 10).Text));
+            Assert.Equal("SELECT T0.[CatName] FROM [OQCN] AS T0 ORDER BY 1 OFFSET 0 ROWS FETCH NEXT 10 ROWS ONLY",
+                Flat(new LWComplexQueryBuilder<DTOQueryCategory>(parser, new[] { parser.ColumnCategoryName }, offset: 0, limit: 10).Text));
             Dialect(true);
             Assert.Equal("SELECT \"CatName\" FROM \"OQCN\"", Flat(q.Text));
         }
